@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -11,6 +10,7 @@ using System.IO;
 
 using Microsoft.DirectX.DirectInput;
 using KeyboardState = Microsoft.Xna.Framework.Input.KeyboardState;
+using JoystickState = Microsoft.DirectX.DirectInput.JoystickState;
 
 namespace BelleNex
 {
