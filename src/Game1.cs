@@ -29,7 +29,7 @@ namespace WindowsGame1
 
         int map_column;          // 次にスプライトにするマップの列
         const int MAPCHIP = 32;  // マップ1マスの大きさ
-        bool hitbox_view = false;
+        public bool hitbox_view = false;
 
         public Game1()
         {

@@ -9,11 +9,24 @@ using Xunit;
 namespace Tests
 {
     // Runs the real Game1 frame by frame (under Xvfb) and holds keys down through MonoGame's keyboard list.
+    // One Game1 serves the whole run: never Dispose it (MonoGame cannot open OpenAL again in the same process).
     public static class Play
     {
+        static Game1 game;
+
+        // the game on its title screen, no key held
         public static Game1 Start()
         {
-            Game1 game = new Game1();
+            if (game == null)
+            {
+                game = new Game1();
+                game.IsFixedTimeStep = false;   // one Update per frame
+                game.InactiveSleepTime = TimeSpan.Zero;
+                game.RunOneFrame();
+            }
+            keyList().Clear();
+            game.hitbox_view = false;
+            game.startTitle();
             game.RunOneFrame();
             return game;
         }

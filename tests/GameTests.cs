@@ -1,21 +1,176 @@
+using System.Linq;
+using Microsoft.Xna.Framework.Input;
 using Rentator;
+using WindowsGame1;
 using Xunit;
 
 namespace Tests
 {
     public class GameTests
     {
+        static float S(Game1 game, int sprite, int field) { return game.core.getSpriteData(sprite, field); }
+
+        static int[] calls(Game1 game, int category)
+        {
+            return game.core.categorys.getCategory(category).list.Select(i => (int)S(game, i, 42)).ToArray();
+        }
+
         [Fact]
         public void StartsAndPlayerStandsOnTheMap()
         {
-            using (var game = Play.Start())
-            {
-                game.newGame();
-                Play.Frames(game, 60);
-                int player = (int)game.core.getSpriteData(1, 0);
-                Assert.Contains(player, game.core.categorys.getCategory(1).list);
-                Assert.Equal(2f, game.core.getSpriteData(player, 44));  // stand
-            }
+            var game = Play.Start();
+            game.newGame();
+            Play.Frames(game, 60);
+            int player = (int)S(game, 1, 0);
+            Assert.Contains(player, game.core.categorys.getCategory(1).list);
+            Assert.Equal(2f, S(game, player, 44));  // stand
+        }
+
+        [Fact]
+        public void TitleCursorThenZStartsStage100WithItsCues()
+        {
+            var game = Play.Start();
+            Assert.Equal(Game1.TITLE, game.core.system_state);
+            Assert.Contains(109, calls(game, 13));
+
+            Play.Down(Keys.Z);
+            Play.Frames(game, 1);
+            Assert.Equal(Game1.STAGE, game.core.system_state);
+            Assert.Equal(100f, S(game, 0, 0));
+
+            game.newGame();
+            Assert.Contains(15, game.core.playsoundlist);                      // START
+            Assert.Contains(game.core.playsoundlist, n => n >= 90 && n <= 98);  // the stage's music
+        }
+
+        [Fact]
+        public void EscQuits()
+        {
+            var game = Play.Start();
+            bool exiting = false;
+            System.EventHandler<Microsoft.Xna.Framework.ExitingEventArgs> onExit = (s, e) => { exiting = true; e.Cancel = true; };
+            game.Exiting += onExit;
+            Play.Down(Keys.Escape);
+            Play.Frames(game, 1);
+            game.Exiting -= onExit;
+            Assert.True(exiting);
+        }
+
+        [Fact]
+        public void StageStartSetsEveryReservedFieldAndCarriesLivesAndPower()
+        {
+            var game = Play.Start();
+            game.newGame();
+            Assert.Equal(new[] { 0f, 0f, 2f }, new[] { S(game, 2, 3), S(game, 2, 5), S(game, 2, 7) });
+            game.core.setSpriteData(2, 3, 2);
+            game.core.setSpriteData(2, 7, 5);
+            game.core.setSpriteData(0, 1, 3000);
+            game.startStage(100);
+
+            int[] s0 = Enumerable.Range(0, 15).ToArray();
+            int[] s1 = new[] { 0, 1, 2, 3, 4, 10, 11, 12, 13, 14, 15, 21 };
+            int[] s2 = Enumerable.Range(0, 8).ToArray();
+            Assert.DoesNotContain(-1f, s0.Select(f => S(game, 0, f)).Concat(s1.Select(f => S(game, 1, f))).Concat(s2.Select(f => S(game, 2, f))));
+            Assert.Equal(new[] { 2f, 5f, 0f }, new[] { S(game, 2, 3), S(game, 2, 7), S(game, 0, 1) });
+            Assert.Equal(new[] { 1 }, calls(game, 1));
+            Assert.Equal(new[] { 0f, 1f, 2f, 3f }, game.core.categorys.getCategory(2).list.Select(i => S(game, i, 53)));
+            Assert.Equal(new[] { 2f, 2f, 2f, 2f }, Enumerable.Range(1, 4).Select(f => S(game, (int)S(game, 1, f), 42)));
+            Assert.Equal(new[] { 20, 20, 21, 21, 22, 22 }, Enumerable.Range(10, 6).Select(f => (int)S(game, (int)S(game, 1, f), 42)));
+        }
+
+        [Fact]
+        public void MapColumnsBecomeSpritesAsTheyEnterTheRightEdge()
+        {
+            var game = Play.Start();
+            game.newGame();
+            Play.Frames(game, 1);
+            var map = game.core.categorys.getCategory(8).list;
+            Assert.NotEmpty(map);
+            Assert.True(map.Max(i => S(game, i, 8)) < 800);
+
+            game.core.setSpriteData(0, 1, 320);
+            Play.Frames(game, 1);
+            Assert.True(map.Max(i => S(game, i, 8)) >= 800);
+            Assert.True(map.Max(i => S(game, i, 8)) < 1120);
+        }
+
+        [Fact]
+        public void DeathCostsALifeAndRestartsThenTheLastLifeEndsOnTheTitle()
+        {
+            var game = Play.Start();
+            game.newGame();
+            Play.Frames(game, 10);
+            game.core.setSpriteData((int)S(game, 1, 0), 9, 1100);  // fell off
+            Play.Frames(game, 1);
+            Assert.Equal(40f, S(game, 0, 10));
+            Assert.Equal(4f, S(game, (int)S(game, 1, 0), 42));      // death animation
+            Play.Frames(game, 90);
+            Assert.Equal(new[] { 20f, 1f }, new[] { S(game, 0, 10), S(game, 2, 7) });
+            Assert.Equal(1f, S(game, (int)S(game, 1, 0), 42));
+
+            game.core.setSpriteData(2, 7, 0);
+            game.core.setSpriteData((int)S(game, 1, 0), 9, 1100);
+            Play.Frames(game, 92);
+            Assert.Equal(Game1.TITLE, game.core.system_state);
+        }
+
+        [Fact]
+        public void StageClearWarpAndEndingLeadOnThenBackToTheTitle()
+        {
+            var game = Play.Start();
+            game.newGame();
+            game.core.setSpriteData(0, 10, 30);  // as runSystemStageClear
+            game.core.setSpriteData(0, 11, 0);
+            Play.Frames(game, 121);
+            Assert.Equal(new[] { 200f, 20f }, new[] { S(game, 0, 0), S(game, 0, 10) });
+
+            game.core.setSpriteData(0, 0, 100);  // as runSystemStageWarp
+            game.core.setSpriteData(0, 10, 50);
+            game.core.setSpriteData(0, 11, 0);
+            Play.Frames(game, 61);
+            Assert.Equal(new[] { 100f, 20f }, new[] { S(game, 0, 0), S(game, 0, 10) });
+
+            game.core.setSpriteData(0, 0, 999);
+            game.core.setSpriteData(0, 10, 50);
+            game.core.setSpriteData(0, 11, 0);
+            Play.Frames(game, 61);
+            Assert.Equal(Game1.ENDING, game.core.system_state);
+            Assert.Contains(469, calls(game, 13));
+            Assert.Contains(470, calls(game, 13));
+            Play.Frames(game, 500);
+            Assert.Equal(Game1.TITLE, game.core.system_state);
+        }
+
+        [Fact]
+        public void HudShowsAHeartPerLifeAndThePowerLevel()
+        {
+            var game = Play.Start();
+            game.newGame();
+            game.core.setSpriteData(2, 3, 2);
+            Play.Frames(game, 1);
+            Assert.Equal(new[] { 104, 104 }, calls(game, 14));
+            int power = game.core.categorys.getCategory(13).list.Single(i => S(game, i, 42) == 105);
+            Assert.Equal(game.core.sprites_template.getSpriteOne(105).getFData(6) + 2, S(game, power, 6));
+
+            game.core.setSpriteData(2, 7, 4);  // 1UP
+            Play.Frames(game, 2);
+            Assert.Equal(4, calls(game, 14).Length);
+            Assert.Single(calls(game, 13), 105);
+        }
+
+        [Fact]
+        public void F1TogglesTheHitboxView()
+        {
+            var game = Play.Start();
+            game.newGame();
+            Play.Down(Keys.F1);
+            Play.Frames(game, 2);
+            Assert.True(game.hitbox_view);
+            Play.Up(Keys.F1);
+            Play.Frames(game, 1);
+            Play.Down(Keys.F1);
+            Play.Frames(game, 1);
+            Assert.False(game.hitbox_view);
         }
     }
 }

@@ -92,6 +92,7 @@ namespace Microsoft.DirectX.DirectInput
             joysticks[guid] = new JoystickState(0, 0, -1);
             return guid;
         }
+        public static void Detach(Guid guid) { joysticks.Remove(guid); }
         public static void SetJoystickState(Guid guid, JoystickState state) { joysticks[guid] = state; }
         internal static JoystickState GetJoystickState(Guid guid) { return joysticks[guid]; }
 
