@@ -662,6 +662,7 @@ namespace Rentator
 			if(last_index == -1)
             {
 				last_index = reserve_index;
+				start_index = reserve_index;	// 空になった後は先頭も種に戻す
 			}
 			for(int loop = last_index; loop<size; loop++)
             {
@@ -1376,13 +1377,13 @@ namespace Rentator
         {                                                                                                                                                                                                  
             bool result = false;
                                                                                             
-            float flag = (xy3.getX() - xy1.getX()) * (xy4.getX() - xy1.getX()) - (xy3.getY() - xy1.getY()) * (xy4.getY() - xy1.getY());
+            float flag = (xy3.getX() - xy1.getX()) * (xy4.getY() - xy1.getY()) - (xy3.getY() - xy1.getY()) * (xy4.getX() - xy1.getX());
                                                                                                                                             
             if (flag < 0)
             {
                 float ta = (xy4.getY() - xy1.getY()) * (xy2.getX() - xy1.getX()) - (xy4.getX() - xy1.getX()) * (xy2.getY() - xy1.getY());
                 float tb = (xy3.getX() - xy1.getX()) * (xy2.getY() - xy1.getY()) - (xy3.getY() - xy1.getY()) * (xy2.getX() - xy1.getX());
-                result = (ta <= 0 && tb <= 0 && (ta + tb) / flag > 1) ? true : false;
+                result = (ta <= 0 && tb <= 0 && (ta + tb) / flag >= 1) ? true : false;
             }
 
             else if (flag > 0)
