@@ -98,7 +98,7 @@ namespace WindowsGame1
 
         public void newGame()
         {
-            core.setSpriteData(2, 3, 0);    // power
+            core.setSpriteData(2, 3, 1);    // power
             core.setSpriteData(2, 5, 0);    // options
             core.setSpriteData(2, 6, 300);  // slow gauge
             core.setSpriteData(2, 7, 2);    // lives
@@ -149,6 +149,10 @@ namespace WindowsGame1
             {
                 int k = addTemplate(2);
                 core.setSpriteData(k, 53, i);
+                for (int f = 54; f <= 58; f += 2)
+                {
+                    core.setSpriteData(k, f, core.getSpriteData(k, f) - 24 * i);  // スロットごとに後ろへずらす
+                }
                 core.setSpriteData(1, 1 + i, k);
             }
             for (int i = 0; i < 6; i++)

@@ -61,7 +61,7 @@ namespace Tests
         {
             var game = Play.Start();
             game.newGame();
-            Assert.Equal(new[] { 0f, 0f, 2f }, new[] { S(game, 2, 3), S(game, 2, 5), S(game, 2, 7) });
+            Assert.Equal(new[] { 1f, 0f, 2f }, new[] { S(game, 2, 3), S(game, 2, 5), S(game, 2, 7) });
             game.core.setSpriteData(2, 3, 2);
             game.core.setSpriteData(2, 7, 5);
             game.core.setSpriteData(0, 1, 3000);
@@ -92,6 +92,35 @@ namespace Tests
             Play.Frames(game, 1);
             Assert.True(map.Max(i => S(game, i, 8)) >= 800);
             Assert.True(map.Max(i => S(game, i, 8)) < 1120);
+        }
+
+        [Fact]
+        public void ScrollMode1MovesTheScreenAndCrushesAPlayerLeftBehind()
+        {
+            var game = Play.Start();
+            game.newGame();
+            game.startStage(200);
+            Assert.Equal(1f, S(game, 0, 9));
+            Play.Frames(game, 10);
+            Assert.Equal(20f, S(game, 0, 1));
+            Assert.True(S(game, (int)S(game, 1, 14), 8) < 0);  // near layer moved too
+
+            game.core.setSpriteData((int)S(game, 1, 0), 8, S(game, 0, 1) - 40);
+            Play.Frames(game, 1);
+            Assert.Equal(40f, S(game, 0, 10));
+        }
+
+        [Fact]
+        public void PlacingABossSetsItsMaxHp()
+        {
+            var game = Play.Start();
+            game.newGame();
+            game.core.scrollmap.set(30, 5, 290);
+            game.core.setSpriteData(0, 1, 200);
+            Play.Frames(game, 1);
+            Assert.Contains(290, calls(game, 4));
+            Assert.Equal(game.core.sprites_template.getSpriteOne(290).getFData(47), S(game, 1, 21));
+            Assert.True(S(game, 1, 21) > 0);
         }
 
         [Fact]
@@ -156,6 +185,18 @@ namespace Tests
             Play.Frames(game, 2);
             Assert.Equal(4, calls(game, 14).Length);
             Assert.Single(calls(game, 13), 105);
+        }
+
+        [Fact]
+        public void EveryCueTheGameNamesPlaysAndBothCategoriesStop()
+        {
+            var game = Play.Start();
+            var cues = Enumerable.Range(1, 98).Where(n => game.xnatool.getSoundName(n) != "").ToList();
+            Assert.Equal(31, cues.Count);
+            game.xnatool.playSounds(cues);
+            game.xnatool.playUpdate();
+            game.xnatool.stopPlayMusic();
+            game.xnatool.stopPlayEffect();
         }
 
         [Fact]

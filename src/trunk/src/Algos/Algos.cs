@@ -1321,6 +1321,7 @@ namespace Rentator
             if (add_num > 600f)
             {
                 core.addDelList(sprnum);
+                return;
             }
             core.setSpriteData(sprnum, 8, dot_vec);
             core.setSpriteData(sprnum, 9, dot_num);
