@@ -133,6 +133,21 @@ namespace Tests
         }
 
         [Fact]
+        public void AKilledBossLeavesItsWarp()
+        {
+            foreach (int boss in new[] { 290, 291 })
+            {
+                var game = stage100();
+                int b = add(game, boss, 0, 0);
+                Play.Frames(game, 1);
+                game.core.setSpriteData(b, 47, 0);
+                Play.Frames(game, 1);
+                Assert.DoesNotContain(b, game.core.categorys.getCategory(4).list);
+                Assert.Contains(boss == 290 ? 501 : 508, calls(game, 7));
+            }
+        }
+
+        [Fact]
         public void TouchingAWarpLeadsToItsTarget()
         {
             foreach (int warp in new[] { 501, 508 })

@@ -44,6 +44,44 @@ namespace Tests
         }
 
         [Fact]
+        public void KeyboardWalksJumpsFiresAndTogglesSlowMode()
+        {
+            var game = Play.Start();
+            game.newGame();
+            Play.Frames(game, 40);
+            int p = (int)S(game, 1, 0);
+            float x = S(game, p, 8);
+            Play.Down(Keys.Left);
+            Play.Frames(game, 2);
+            Play.Up(Keys.Left);
+            Assert.Equal(new[] { x - 16, 1f }, new[] { S(game, p, 8), S(game, p, 7) });  // walked, facing left
+
+            Play.Down(Keys.X);
+            Play.Frames(game, 1);
+            Play.Up(Keys.X);
+            Assert.Equal(3f, S(game, p, 44));   // jump
+            Play.Frames(game, 3);
+            Play.Down(Keys.X);
+            Play.Frames(game, 1);
+            Play.Up(Keys.X);
+            Assert.Equal(new[] { 3f, 2f }, new[] { S(game, p, 44), S(game, p, 49) });  // air jump
+
+            Play.Down(Keys.Z);
+            Play.Frames(game, 2);
+            Play.Up(Keys.Z);
+            Assert.NotEmpty(game.core.categorys.getCategory(3).list);  // shots from the option
+
+            Play.Down(Keys.C);
+            Play.Frames(game, 1);
+            Play.Up(Keys.C);
+            Assert.Equal(1f, S(game, 2, 0));    // slow
+            Play.Frames(game, 1);
+            Play.Down(Keys.C);
+            Play.Frames(game, 1);
+            Assert.Equal(0f, S(game, 2, 0));
+        }
+
+        [Fact]
         public void EscQuits()
         {
             var game = Play.Start();
