@@ -3,6 +3,7 @@ using Microsoft.Xna.Framework.Input;
 using Rentator;
 using WindowsGame1;
 using Xunit;
+using static Tests.Play;
 
 namespace Tests
 {
@@ -10,8 +11,6 @@ namespace Tests
     // played through Game1 and Algos: templates are placed where a test wants them.
     public class DataTests
     {
-        static float S(Game1 game, int sprite, int field) { return game.core.getSpriteData(sprite, field); }
-
         static float T(Game1 game, int template, int field) { return game.core.sprites_template.getSpriteOne(template).getFData(field); }
 
         static int add(Game1 game, int template, float x, float y)
@@ -23,11 +22,6 @@ namespace Tests
             game.core.setSpriteData(k, 8, x);
             game.core.setSpriteData(k, 9, y);
             return k;
-        }
-
-        static int[] calls(Game1 game, int category)
-        {
-            return game.core.categorys.getCategory(category).list.Select(i => (int)S(game, i, 42)).ToArray();
         }
 
         static Game1 stage100()

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Microsoft.Xna.Framework.Input;
 using WindowsGame1;
 using Xunit;
@@ -39,6 +40,14 @@ namespace Tests
         static List<Keys> keyList()
         {
             return (List<Keys>)typeof(Keyboard).GetField("_keys", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+        }
+
+        public static float S(Game1 game, int sprite, int field) { return game.core.getSpriteData(sprite, field); }
+
+        // call numbers (f42) of the sprites in a category
+        public static int[] calls(Game1 game, int category)
+        {
+            return game.core.categorys.getCategory(category).list.Select(i => (int)S(game, i, 42)).ToArray();
         }
 
         public static void Down(Keys k) { keyList().Add(k); }

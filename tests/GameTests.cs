@@ -3,18 +3,12 @@ using Microsoft.Xna.Framework.Input;
 using Rentator;
 using WindowsGame1;
 using Xunit;
+using static Tests.Play;
 
 namespace Tests
 {
     public class GameTests
     {
-        static float S(Game1 game, int sprite, int field) { return game.core.getSpriteData(sprite, field); }
-
-        static int[] calls(Game1 game, int category)
-        {
-            return game.core.categorys.getCategory(category).list.Select(i => (int)S(game, i, 42)).ToArray();
-        }
-
         [Fact]
         public void StartsAndPlayerStandsOnTheMap()
         {
