@@ -254,6 +254,9 @@ namespace Tests
                 string[] lines = File.ReadAllLines(f);
                 Assert.Equal(512, lines.Length);
                 Assert.Equal("[3]-1,-1,7,-1,-1,-1,-1,-1,-1,-1,", lines[3]);
+                var back = new Core();
+                back.objects.load(f);      // what save wrote loads again
+                Assert.Equal(new[] { 3f, -1f, 7f, -1f }, Enumerable.Range(0, 4).Select(i => back.objects.getData(3, i)));
 
                 SpriteOne one = Sprite(2);
                 one.setFData(8, 5);
@@ -265,6 +268,8 @@ namespace Tests
                 Assert.Equal(12, lines.Length);
                 Assert.Equal("[10]" + row, lines[10]);
                 Assert.Equal("[11]" + string.Concat(Enumerable.Repeat("-1,", 64)), lines[11]);
+                back.sprites_template.load(f);
+                Assert.Equal(new[] { 10f, 2f, 5f }, new[] { 0, 1, 8 }.Select(i => back.sprites_template.getSpriteOne(10).getFData(i)));
 
                 one.save(f);
                 Assert.Equal(new[] { row }, File.ReadAllLines(f));

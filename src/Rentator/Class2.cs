@@ -834,8 +834,8 @@ namespace Rentator
 					string text = reader.ReadLine();
 					// [番号]に続き、区切り文字で区切られた数値
 					// 先頭の無限数値の解析
-					string[] stater = text.Split(',');
-					int index=int.Parse(stater[0]);
+					string[] stater = text.TrimEnd(',').Split(',');
+					int index=int.Parse(stater[0].Split(']')[0].TrimStart('['));
 					data[index].setFData(0,index);
 					// 区切られた数値の解析
 					for(int loop=1;loop<stater.Length;loop++)
@@ -1545,8 +1545,8 @@ namespace Rentator
 					string text = reader.ReadLine();
 					// [番号]に続き、区切り文字で区切られた数値
 					// 先頭の無限数値の解析
-					string[] stater = text.Split(',');
-					int index=int.Parse(stater[0]);
+					string[] stater = text.TrimEnd(',').Split(',');
+					int index=int.Parse(stater[0].Split(']')[0].TrimStart('['));
 					data[index].setFData(0,index);
 					// 区切られた数値の解析
 					for(int loop=1;loop<stater.Length;loop++)
