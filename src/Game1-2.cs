@@ -54,6 +54,8 @@ namespace BelleNex
         public AudioEngine audio;
         private WaveBank wave;
         private SoundBank sound;
+        // 鳴らしたCue (stopSoundsで止めるため)
+        private Dictionary<string, Cue> cues = new Dictionary<string, Cue>();
 
         //前のキーボードのステート
         private KeyboardState prevkbstate;
@@ -191,43 +193,50 @@ namespace BelleNex
         {
             switch (num)
             {
-                case 1: sound.PlayCue("shot"); break;
-                case 2: sound.PlayCue("powerup"); break;
-                case 3: sound.PlayCue("getscoreitem"); break;
-                case 4: sound.PlayCue("1UP"); break;
-                case 5: sound.PlayCue("WARP"); break;
+                case 1: playCue("shot"); break;
+                case 2: playCue("powerup"); break;
+                case 3: playCue("getscoreitem"); break;
+                case 4: playCue("1UP"); break;
+                case 5: playCue("WARP"); break;
                 case 6: break;
                 case 7: break;
                 case 8: break;
                 case 9: break;
-                case 10: sound.PlayCue("explosion_s"); break;
-                case 11: sound.PlayCue("explosion_m"); break;
-                case 12: sound.PlayCue("explosion_l"); break;
-                case 13: sound.PlayCue("explosion_ll"); break;
-                case 14: sound.PlayCue("GAMEOVER2"); break;
-                case 15: sound.PlayCue("START"); break;
-                case 16: sound.PlayCue("CLEAR"); break;
-                case 17: sound.PlayCue("GAMEOVER"); break;
-                case 18: sound.PlayCue("CORORON"); break;
-                case 19: sound.PlayCue("GETITEM"); break;
-                case 20: sound.PlayCue("DEATH"); break;
-                case 21: sound.PlayCue("MAKEBARIA"); break;
-                case 22: sound.PlayCue("NOWBARIA"); break;
-                case 23: sound.PlayCue("STOPBARIA"); break;
-                case 24: sound.PlayCue("SHOWT"); break;
-                case 25: sound.PlayCue("AIRJUMP"); break;
-                case 26: sound.PlayCue("ERASEENEMYBULETTE"); break;
+                case 10: playCue("explosion_s"); break;
+                case 11: playCue("explosion_m"); break;
+                case 12: playCue("explosion_l"); break;
+                case 13: playCue("explosion_ll"); break;
+                case 14: playCue("GAMEOVER2"); break;
+                case 15: playCue("START"); break;
+                case 16: playCue("CLEAR"); break;
+                case 17: playCue("GAMEOVER"); break;
+                case 18: playCue("CORORON"); break;
+                case 19: playCue("GETITEM"); break;
+                case 20: playCue("DEATH"); break;
+                case 21: playCue("MAKEBARIA"); break;
+                case 22: playCue("NOWBARIA"); break;
+                case 23: playCue("STOPBARIA"); break;
+                case 24: playCue("SHOWT"); break;
+                case 25: playCue("AIRJUMP"); break;
+                case 26: playCue("ERASEENEMYBULETTE"); break;
 
-                case 90: sound.PlayCue("stg_race28"); break;
-                case 91: sound.PlayCue("stg_race26"); break;
-                case 92: sound.PlayCue("boss02"); break;
-                case 93: sound.PlayCue("battle01"); break;
-                case 94: sound.PlayCue("boss03"); break;
-                case 95: sound.PlayCue("stg_race21"); break;
-                case 96: sound.PlayCue("stg_race14"); break;
-                case 97: sound.PlayCue("stg_race15"); break;
-                case 98: sound.PlayCue("event01"); break;
+                case 90: playCue("stg_race28"); break;
+                case 91: playCue("stg_race26"); break;
+                case 92: playCue("boss02"); break;
+                case 93: playCue("battle01"); break;
+                case 94: playCue("boss03"); break;
+                case 95: playCue("stg_race21"); break;
+                case 96: playCue("stg_race14"); break;
+                case 97: playCue("stg_race15"); break;
+                case 98: playCue("event01"); break;
             }
+        }
+
+        private void playCue(string name)
+        {
+            Cue cue = sound.GetCue(name);
+            cue.Play();
+            cues[name] = cue;
         }
 
         public void playSounds(List<int> list)
@@ -246,8 +255,8 @@ namespace BelleNex
         public void stopSounds(int num, AudioStopOptions aso)
         {
             Cue cue = null;
-            cue = sound.GetCue(getSoundName(num));
-            cue.Stop(aso);
+            if (cues.TryGetValue(getSoundName(num), out cue))
+                cue.Stop(aso);
         }
         public void stopPlayMusic()
         {

@@ -1,4 +1,5 @@
 using System.Linq;
+using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Input;
 using Rentator;
 using WindowsGame1;
@@ -227,6 +228,16 @@ namespace Tests
             Assert.Equal(31, cues.Count);
             game.xnatool.playSounds(cues);
             game.xnatool.playUpdate();
+
+            // stopSounds stops the DEATH cue that plays, not another; a number with no cue stops nothing
+            var active = (System.Collections.Generic.List<Cue>)typeof(AudioEngine).GetField("ActiveCues", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(game.xnatool.audio);
+            Cue death = active.Single(c => c.Name == "DEATH");
+            Assert.True(death.IsPlaying);
+            game.xnatool.stopSounds(20, AudioStopOptions.Immediate);
+            Assert.True(death.IsStopped);
+            Assert.True(active.Single(c => c.Name == "START").IsPlaying);
+            game.xnatool.stopSounds(6, AudioStopOptions.Immediate);
+
             game.xnatool.stopPlayMusic();
             game.xnatool.stopPlayEffect();
         }
