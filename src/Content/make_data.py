@@ -1,7 +1,7 @@
 # Generator of the game's data: objects.csv (Objects.load), sprites.csv (Sprites.load),
 # stages.csv and the stage maps (ScrollMap.load), the blank placeholder textures
 # sprite.png / bg.png. Run: python3 make_data.py
-# Field numbers are eSpriteOne (src/Pumpkingdom/Rentator/GameLib00/CoreDef.cs).
+# Field numbers are eSpriteOne (src/Rentator/CoreDef.cs).
 # Categories (f1): 1 player, 2 options, 3 player shots, 4 enemies, 5 enemy bullets,
 # 6 bullet/formation spawners, 7 items and warps, 8 blocks, 9 block spawners,
 # 10 backgrounds, 11/12 effects, 13 text and HUD, 14 hearts, 15-17 additive effects.
