@@ -111,11 +111,11 @@ namespace Rentator
                 int temp;
                 int loop = 0;
                 int count = 0;
-                byte[] num = new byte[4];
+                byte[] bytes = new byte[4];
 
                 while ((temp = fs.ReadByte()) != -1)
                 {
-                    num[count] = (byte)temp;
+                    bytes[count] = (byte)temp;
 
                     count++;
 
@@ -123,8 +123,7 @@ namespace Rentator
                     {
                         count = 0;
 
-                        int save_num = BitConverter.ToInt32(num,0);
-                        data[loop++] = save_num;
+                        data[loop++] = BitConverter.ToInt32(bytes,0);
                     }
 
                 }
@@ -146,11 +145,11 @@ namespace Rentator
             {
                 for (int loop = 0; loop < values.Length; loop++)
                 {
-                    byte[] now = BitConverter.GetBytes(values[loop]);
+                    byte[] bytes = BitConverter.GetBytes(values[loop]);
 
-                    for (int loop2 = 0; loop2 < now.Length; loop2++)
+                    for (int loop2 = 0; loop2 < bytes.Length; loop2++)
                     {
-                        fs.WriteByte(now[loop2]);
+                        fs.WriteByte(bytes[loop2]);
                     }
                 }
 
@@ -319,11 +318,8 @@ namespace Rentator
 
         public void delSpriteUseDelList()
         {
-            int sprnum;
-
-            foreach(int loop in delspritelist)
+            foreach(int sprnum in delspritelist)
             {
-                sprnum = loop;
                 delSprite(sprnum);
             }
             delspritelist.Clear();
@@ -384,9 +380,7 @@ namespace Rentator
         //num <-元のスプライト番号
         public void delSprite(int num)
         {
-            SpriteOne spone = new SpriteOne();
-
-            spone = sprites.getSpriteOne(num);
+            SpriteOne spone = sprites.getSpriteOne(num);
             categorys.delValue((int)spone.getFData(1),num);
 
             sprites.del(num);
@@ -809,13 +803,13 @@ namespace Rentator
 			{
             	for(int index=0;index<data.Length;index++)
             	{
-					string staters="["+index.ToString()+"]";
+					string line="["+index.ToString()+"]";
             	    for(int loop=0;loop<data[index].fData.Length;loop++)
                 	{
-                    	staters += data[index].getFData(loop).ToString();
-                	    staters+=",";
+                    	line += data[index].getFData(loop).ToString();
+                	    line+=",";
             	    }
-                	writer.WriteLine(staters);
+                	writer.WriteLine(line);
 	            }
 
 				writer.Flush();
@@ -834,13 +828,13 @@ namespace Rentator
 					string text = reader.ReadLine();
 					// [番号]に続き、区切り文字で区切られた数値
 					// 先頭の無限数値の解析
-					string[] stater = text.TrimEnd(',').Split(',');
-					int index=int.Parse(stater[0].Split(']')[0].TrimStart('['));
+					string[] values = text.TrimEnd(',').Split(',');
+					int index=int.Parse(values[0].Split(']')[0].TrimStart('['));
 					data[index].setFData(0,index);
 					// 区切られた数値の解析
-					for(int loop=1;loop<stater.Length;loop++)
+					for(int loop=1;loop<values.Length;loop++)
 					{
-						data[index].setFData(loop,float.Parse(stater[loop]));
+						data[index].setFData(loop,float.Parse(values[loop]));
 					}
 					count++;
 				}
@@ -868,13 +862,13 @@ namespace Rentator
         {
             using (System.IO.StreamWriter writer = new System.IO.StreamWriter(fname))
             {
-                string monitor = "";
+                string line = "";
                 for (int loop = 0; loop < fData.Length; loop++)
                 {
-                    monitor += fData[loop].ToString();
-                    monitor += ",";
+                    line += fData[loop].ToString();
+                    line += ",";
                 }
-                writer.WriteLine(monitor);
+                writer.WriteLine(line);
 
                 writer.Flush();
                 writer.Close();
@@ -1377,20 +1371,20 @@ namespace Rentator
         {                                                                                                                                                                                                  
             bool result = false;
                                                                                             
-            float flag = (xy3.getX() - xy1.getX()) * (xy4.getY() - xy1.getY()) - (xy3.getY() - xy1.getY()) * (xy4.getX() - xy1.getX());
+            float cross = (xy3.getX() - xy1.getX()) * (xy4.getY() - xy1.getY()) - (xy3.getY() - xy1.getY()) * (xy4.getX() - xy1.getX());
                                                                                                                                             
-            if (flag < 0)
+            if (cross < 0)
             {
                 float ta = (xy4.getY() - xy1.getY()) * (xy2.getX() - xy1.getX()) - (xy4.getX() - xy1.getX()) * (xy2.getY() - xy1.getY());
                 float tb = (xy3.getX() - xy1.getX()) * (xy2.getY() - xy1.getY()) - (xy3.getY() - xy1.getY()) * (xy2.getX() - xy1.getX());
-                result = (ta <= 0 && tb <= 0 && (ta + tb) / flag >= 1) ? true : false;
+                result = (ta <= 0 && tb <= 0 && (ta + tb) / cross >= 1) ? true : false;
             }
 
-            else if (flag > 0)
+            else if (cross > 0)
             {
                 float t1 = (xy4.getY() - xy1.getY()) * (xy2.getX() - xy1.getX()) - (xy4.getX() - xy1.getX()) * (xy2.getY() - xy1.getY());
                 float t2 = (xy3.getX() - xy1.getX()) * (xy2.getY() - xy1.getY()) - (xy3.getY() - xy1.getY()) * (xy2.getX() - xy1.getX());
-                result = (t1 >= 0 && t2 >= 0 && (t1 + t2) / flag >= 1) ? true : false;
+                result = (t1 >= 0 && t2 >= 0 && (t1 + t2) / cross >= 1) ? true : false;
             }
 
             else
@@ -1520,13 +1514,13 @@ namespace Rentator
 			{
             	for(int index=0;index<data.Length;index++)
             	{
-					string staters="["+index.ToString()+"]";
+					string line="["+index.ToString()+"]";
             	    for(int loop=0;loop<data[index].getSize();loop++)
                 	{
-                    	staters += data[index].getFData(loop).ToString();
-                	    staters+=",";
+                    	line += data[index].getFData(loop).ToString();
+                	    line+=",";
             	    }
-                	writer.WriteLine(staters);
+                	writer.WriteLine(line);
 	            }
 
 				writer.Flush();
@@ -1545,13 +1539,13 @@ namespace Rentator
 					string text = reader.ReadLine();
 					// [番号]に続き、区切り文字で区切られた数値
 					// 先頭の無限数値の解析
-					string[] stater = text.TrimEnd(',').Split(',');
-					int index=int.Parse(stater[0].Split(']')[0].TrimStart('['));
+					string[] values = text.TrimEnd(',').Split(',');
+					int index=int.Parse(values[0].Split(']')[0].TrimStart('['));
 					data[index].setFData(0,index);
 					// 区切られた数値の解析
-					for(int loop=1;loop<stater.Length;loop++)
+					for(int loop=1;loop<values.Length;loop++)
 					{
-						data[index].setFData(loop,float.Parse(stater[loop]));
+						data[index].setFData(loop,float.Parse(values[loop]));
 					}
 					count++;
 				}
@@ -1615,8 +1609,7 @@ namespace Rentator
             for (int loop = 0; loop < acquireList.Length; loop++)
             {
                 this.acquireList[loop] = acquireList[loop];
-                ref CategorOne child = ref cone[loop];
-                child = new CategorOne(acquireList[loop]);
+                cone[loop] = new CategorOne(acquireList[loop]);
             }
 
         }
@@ -1662,16 +1655,15 @@ namespace Rentator
         {
  			using (StreamWriter writer = new StreamWriter(fname))
 			{
-				string staters="";
-				staters="CATEGORY:"+category_num.ToString()+"\n";
+				string text="CATEGORY:"+category_num.ToString()+"\n";
             	for(int loop = 0; loop < acquireList[category_num]; loop++)
 				{
-					staters+=loop.ToString();
-					staters+="=";
-					staters+=cone[category_num].list.IndexOf(loop).ToString();
-					staters+="\n";
+					text+=loop.ToString();
+					text+="=";
+					text+=cone[category_num].list.IndexOf(loop).ToString();
+					text+="\n";
 				}
-				writer.WriteLine(staters);
+				writer.WriteLine(text);
 
 				writer.Flush();
 				writer.Close();
