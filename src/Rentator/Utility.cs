@@ -31,11 +31,11 @@ namespace Rentator
                 double rad = i*System.Math.PI / 180;
                 double resX = System.Math.Cos(rad);
                 double resY = System.Math.Sin(rad);
-                float fg = float.Parse(resX.ToString());
-                float tool = float.Parse(resY.ToString());
-                around_xy[i*2+0] = fg;
-                around_xy[i*2+1] = tool;
-                System.Console.WriteLine(i + ":" + resX + "/" + resY+"  "+fg+"/"+tool);
+                float x = float.Parse(resX.ToString());
+                float y = float.Parse(resY.ToString());
+                around_xy[i*2+0] = x;
+                around_xy[i*2+1] = y;
+                System.Console.WriteLine(i + ":" + resX + "/" + resY+"  "+x+"/"+y);
             }
             around_xy[0*2]=1.0f;
             around_xy[0*2+1]=0.0f;
@@ -101,7 +101,7 @@ namespace Rentator
         }
         public float getLengthPoint2Point(pos2f p1,pos2f p2)
         {
-            return (float)(System.Math.Sqrt(System.Math.Pow((double)(p1.getX()-p2.getX()),2) + System.Math.Pow((double)(p1.getY()-p2.getY()),2)));
+            return (float)(System.Math.Sqrt(System.Math.Pow(p1.getX()-p2.getX(),2) + System.Math.Pow(p1.getY()-p2.getY(),2)));
         }
 
         public void debug_write(string fname, string str)
