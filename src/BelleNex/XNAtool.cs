@@ -481,33 +481,33 @@ namespace BelleNex
             {
                 int objnum = (int)core.getSpriteData(sprnum, 6);
 
-                float objsizex = (float)core.getObjectData(objnum, 7);
-                float objsizey = (float)core.getObjectData(objnum, 8);
-                float sprx = (float)core.getSpriteData(sprnum, 8);
-                float spry = (float)core.getSpriteData(sprnum, 9);
+                float objsizex = core.getObjectData(objnum, 7);
+                float objsizey = core.getObjectData(objnum, 8);
+                float sprx = core.getSpriteData(sprnum, 8);
+                float spry = core.getSpriteData(sprnum, 9);
 
                 float hbsx, hbsy, hbwx, hbwy;
                 hbsx = hbsy = hbwx = hbwy = 0;
                 if (hitbox_num == 0)
                 {
-                    hbsx = (float)core.getSpriteData(sprnum, 28);
-                    hbsy = (float)core.getSpriteData(sprnum, 29);
-                    hbwx = (float)core.getSpriteData(sprnum, 30);
-                    hbwy = (float)core.getSpriteData(sprnum, 31);
+                    hbsx = core.getSpriteData(sprnum, 28);
+                    hbsy = core.getSpriteData(sprnum, 29);
+                    hbwx = core.getSpriteData(sprnum, 30);
+                    hbwy = core.getSpriteData(sprnum, 31);
                 }
                 else if (hitbox_num == 1)
                 {
-                    hbsx = (float)core.getSpriteData(sprnum, 33);
-                    hbsy = (float)core.getSpriteData(sprnum, 34);
-                    hbwx = (float)core.getSpriteData(sprnum, 35);
-                    hbwy = (float)core.getSpriteData(sprnum, 36);
+                    hbsx = core.getSpriteData(sprnum, 33);
+                    hbsy = core.getSpriteData(sprnum, 34);
+                    hbwx = core.getSpriteData(sprnum, 35);
+                    hbwy = core.getSpriteData(sprnum, 36);
                 }
                 else if (hitbox_num == 2)
                 {
-                    hbsx = (float)core.getSpriteData(sprnum, 38);
-                    hbsy = (float)core.getSpriteData(sprnum, 39);
-                    hbwx = (float)core.getSpriteData(sprnum, 40);
-                    hbwy = (float)core.getSpriteData(sprnum, 41);
+                    hbsx = core.getSpriteData(sprnum, 38);
+                    hbsy = core.getSpriteData(sprnum, 39);
+                    hbwx = core.getSpriteData(sprnum, 40);
+                    hbwy = core.getSpriteData(sprnum, 41);
                 }
 
 
@@ -572,7 +572,7 @@ namespace BelleNex
             //描かれるObjectの大きさを取得
             float objx = (int)core.getObjectData(objnum, 7);
             float objy = (int)core.getObjectData(objnum, 8);
-            Vector2 origin = new Vector2((int)objx, (int)objy);
+            Vector2 origin = new Vector2(objx, objy);
 
             //描く時の物体の深さ。
             float depth = core.getSpriteData(sprnum, 10);
@@ -609,8 +609,8 @@ namespace BelleNex
                 (int)core.getObjectData(objnum, 5), (int)core.getObjectData(objnum, 6));
 
             
-            float gwidth = (float)core.getObjectData(objnum, 5) * scale.getX();
-            float gheight = (float)core.getObjectData(objnum, 6) * scale.getY();
+            float gwidth = core.getObjectData(objnum, 5) * scale.getX();
+            float gheight = core.getObjectData(objnum, 6) * scale.getY();
             //第一キルト
             Rectangle b = new Rectangle((int)pos.getX(), (int)pos.getY(), (int)gwidth, (int)gheight);
 
