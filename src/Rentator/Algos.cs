@@ -266,18 +266,18 @@ namespace Rentator
                 core.setSpriteData(playernum, 27, 0f);
                 core.setSpriteData(playernum, 42, 4f);
                 core.setSpriteData(playernum, 3, 0f);
-                core.setSpriteData(0, 10, (float)40);
+                core.setSpriteData(0, 10, 40);
                 core.setSpriteData(0, 11, 0f);
             }
 
             //ジャンプ判定
-            if (act == (float)2)
+            if (act == 2)
             {
                 if (act_count > 11f)
                 {
                     act_count = 0f;
                 }
-                spr_num = (float)(1 + (int)act_count);
+                spr_num = 1 + (int)act_count;
                 if (add_spr % 10 == 0)
                 {
                     act_count += 1f;
@@ -303,12 +303,12 @@ namespace Rentator
 
             if (act == 1)
             {
-                spr_num = (float)27;
-                dot_num = dot_num + (float)_up[(int)act_count];
+                spr_num = 27;
+                dot_num = dot_num + _up[(int)act_count];
                 core.setSpriteData(playernum, 9, dot_num);
-                if (act_count >= (float)(_up.Length - 1))
+                if (act_count >= _up.Length - 1)
                 {
-                    act_count = (float)(_up.Length - 1);
+                    act_count = _up.Length - 1;
                 }
                 else
                 {
@@ -336,23 +336,23 @@ namespace Rentator
             int[] _upd = new int[]{32,32,32,16,16,16,8,8,8,4,4,4,2,2,1,1,1,1,1,1,1};
             if (act == 3)
             {
-                spr_num = (float)26;
+                spr_num = 26;
                 int _upd_len = 0;
                 if(kabe_top_flg == 1)
                 {
-                    dot_num = dot_num - (float)_upd_la[(int)act_count];
+                    dot_num = dot_num - _upd_la[(int)act_count];
                     _upd_len = _upd_la.Length;
                     act_count += 1f;
                 }
                 else
                 {
-                    dot_num = dot_num - (float)_upd[(int)act_count];
+                    dot_num = dot_num - _upd[(int)act_count];
                     _upd_len = _upd.Length;
                     act_count += 1f;
                 }
                 core.setSpriteData(playernum, 9, dot_num);
 
-                if (act_count >= (float)_upd_len)
+                if (act_count >= _upd_len)
                 {
                     act = 1f;
                     act_count = 0f;
@@ -380,7 +380,7 @@ namespace Rentator
                 {
                     act_count = 0f;
                 }
-                spr_num = 13 + (float)((int)act_count);
+                spr_num = 13 + (int)act_count;
                 if (add_spr % 5 == 0)
                 {
                     act_count += 1f;
@@ -613,7 +613,7 @@ namespace Rentator
             {
                 foreach (int i2 in core.categorys.getCategory(2).list)
                 {
-                    core.setSpriteData(i2, 45, (float)10);
+                    core.setSpriteData(i2, 45, 10);
                 }
                 warp_flg = 0f;
             }
@@ -629,7 +629,7 @@ namespace Rentator
                 if (n4 <= 0f)
                 {
                     int paw_type = (int)core.getSpriteData(2, 3);
-                    float[] _keys = { (float)0, (float)10, (float)6, (float)3 };
+                    float[] _keys = { 0, 10, 6, 3 };
                     n4 = _keys[paw_type];
                     if (num == 1)
                     {
@@ -640,20 +640,18 @@ namespace Rentator
                         n4 = 0f;
                     }
 
-                    if (n3 == (float)0 || n3 == (float)1)
+                    if (n3 == 0 || n3 == 1)
                     {
                         foreach (int i3 in core.categorys.getCategory(2).list)
                         {
-                            float n5 = core.getSpriteData(i3, 49);
-                            n5 = 1f;
-                            core.setSpriteData(i3, 49, n5);
+                            core.setSpriteData(i3, 49, 1f);
                             core.addPlaySoundList(1);
                         }
                     }
                 }
                 else
                 {
-                    n4 -= (float)1;
+                    n4 -= 1;
                 }
                 core.setSpriteData(2, 1, n4);
             }
@@ -899,9 +897,9 @@ namespace Rentator
                 num8 = ang;
                 num12 = core.utility.getRad((int)ang);
                 core.setSpriteData(num11, 48, num8);
-                core.setSpriteData(num11, 45, (float)24);
+                core.setSpriteData(num11, 45, 24);
                 core.setSpriteData(num11, 15, num12);
-                core.setSpriteData(sprnum, 45, (float)3);
+                core.setSpriteData(sprnum, 45, 3);
             }
             if (num == 0)
             {
@@ -981,7 +979,7 @@ namespace Rentator
             //自機番号取得
             int playernum = (int)core.getSpriteData(1, 0);
 
-            core.setSpriteData(2, 0, (float)0);
+            core.setSpriteData(2, 0, 0);
 
             float count = core.getSpriteData(playernum, 3);
             float spr_num = core.getSpriteData(playernum, 6);
@@ -990,33 +988,32 @@ namespace Rentator
             float dot_num = core.getSpriteData(playernum, 9);
             int num = 42;
 
-            if (count == (float)16)
+            if (count == 16)
             {
                 core.addPlaySoundList(5);
-                core.setSpriteData(playernum, 6, (float)26);
+                core.setSpriteData(playernum, 6, 26);
             }
             float[] array = new float[17];
-            array[16] = (float)32;
-            float[] array2 = array;
-            if (count < (float)num)
+            array[16] = 32;
+            if (count < num)
             {
                 int num2 = (int)count;
-                dot_num -= array2[(num2 > (int)array2.Length - 1) ? ((int)array2.Length - 1) : num2];
+                dot_num -= array[(num2 > array.Length - 1) ? (array.Length - 1) : num2];
             }
 
             core.setSpriteData(playernum, 8, dot_vec);
             core.setSpriteData(playernum, 9, dot_num);
 
             SpriteOne spriteOne;
-            if (count == (float)14)
+            if (count == 14)
             {
                 spriteOne = new SpriteOne();
                 spriteOne.init();
                 core.sprites_template.getSpriteOne(102, ref spriteOne);
                 int num3 = core.addSprite(spriteOne);
                 core.setSpriteData(num3, 8, dot_vec);
-                core.setSpriteData(num3, 9, dot_num + (float)64);
-                core.setSpriteData(num3, 6, (float)495);
+                core.setSpriteData(num3, 9, dot_num + 64);
+                core.setSpriteData(num3, 6, 495);
                 core.setSpriteData(num3, 7, kabe_flg);
                 core.setSpriteData(num3, 18, 0.75f);
                 core.setSpriteData(num3, 19, 0.5f);
@@ -1032,7 +1029,7 @@ namespace Rentator
                 core.setSpriteData(num3, 58, 0.4f);
                 core.setSpriteData(num3, 59, 0);
             }
-            if (count > (float)16)
+            if (count > 16)
             {
                 spriteOne = new SpriteOne();
                 spriteOne.init();
@@ -1063,14 +1060,14 @@ namespace Rentator
         public void runPlayerDeath(Core core)
         {
             int num = (int)core.getSpriteData(1, 0);
-            core.setSpriteData(2, 0, (float)0);
+            core.setSpriteData(2, 0, 0);
             float num2 = core.getSpriteData(num, 3);
             float num3 = core.getSpriteData(num, 6);
             float kabe_flg = core.getSpriteData(num, 7);
             float dot_vec = core.getSpriteData(num, 8);
             float dot_num = core.getSpriteData(num, 9);
             int num4 = 42;
-            if (num2 == (float)8)
+            if (num2 == 8)
             {
                 core.addPlaySoundList(20);
             }
@@ -1082,22 +1079,22 @@ namespace Rentator
                 16f, 8f, 8f, 8f, 8f, 4f, 4f, 4f, 4f, 2f,
                 2f, 1f, 1f
             };
-            if (num2 < (float)num4)
+            if (num2 < num4)
             {
                 int num5 = (int)num2;
-                dot_num -= array[(num5 > (int)array.Length - 1) ? ((int)array.Length - 1) : num5];
+                dot_num -= array[(num5 > array.Length - 1) ? (array.Length - 1) : num5];
             }
             float[] array2 = new float[]
             {
                 1f, 1f, 2f, 2f, 4f, 4f, 4f, 4f, 8f, 8f,
                 8f, 8f, 12f
             };
-            if (num2 >= (float)num4)
+            if (num2 >= num4)
             {
                 int num6 = (int)num2 - num4;
-                dot_num += array2[(num6 > (int)array2.Length - 1) ? ((int)array2.Length - 1) : num6];
+                dot_num += array2[(num6 > array2.Length - 1) ? (array2.Length - 1) : num6];
             }
-            core.setSpriteData(num, 6, (float)28);
+            core.setSpriteData(num, 6, 28);
             core.setSpriteData(num, 8, dot_vec);
             core.setSpriteData(num, 9, dot_num);
             SpriteOne spriteOne = new SpriteOne();
@@ -1310,7 +1307,7 @@ namespace Rentator
                 core.clearHitList(0);
                 if (core.checkHitboxCategory(core, sprnum, 0, 8, 0, 1, 0) != 1)
                 {
-                    dot_num += (float)2;
+                    dot_num += 2;
                 }
             }
 
@@ -1891,9 +1888,9 @@ namespace Rentator
             core.setSpriteData(sprnum, 8, dot_vec);
             if (dot_vec <= -1600f)
             {
-                core.setSpriteData(sprnum, 8, (float)1600);
+                core.setSpriteData(sprnum, 8, 1600);
             }
-            core.setSpriteData(sprnum, 44, (float)0);
+            core.setSpriteData(sprnum, 44, 0);
         }
 
         //マップチップ
@@ -1925,11 +1922,11 @@ namespace Rentator
             core.setSpriteData(num, 9, dot_num);
             core.sprites_template.getSpriteOne(28, ref spriteOne);
             num = core.addSpriteR(spriteOne);
-            core.setSpriteData(num, 8, dot_vec + (float)144);
+            core.setSpriteData(num, 8, dot_vec + 144);
             core.setSpriteData(num, 9, dot_num);
             core.sprites_template.getSpriteOne(28, ref spriteOne);
             num = core.addSpriteR(spriteOne);
-            core.setSpriteData(num, 8, dot_vec + (float)288);
+            core.setSpriteData(num, 8, dot_vec + 288);
             core.setSpriteData(num, 9, dot_num);
             core.addDelList(sprnum);
         }
@@ -1945,7 +1942,7 @@ namespace Rentator
             spriteOne.init();
             core.sprites_template.getSpriteOne(28, ref spriteOne);
             num = core.addSpriteR(spriteOne);
-            core.setSpriteData(num, 8, dot_vec - (float)144);
+            core.setSpriteData(num, 8, dot_vec - 144);
             core.setSpriteData(num, 9, dot_num);
             core.sprites_template.getSpriteOne(28, ref spriteOne);
             num = core.addSpriteR(spriteOne);
@@ -1953,7 +1950,7 @@ namespace Rentator
             core.setSpriteData(num, 9, dot_num);
             core.sprites_template.getSpriteOne(28, ref spriteOne);
             num = core.addSpriteR(spriteOne);
-            core.setSpriteData(num, 8, dot_vec + (float)144);
+            core.setSpriteData(num, 8, dot_vec + 144);
             core.setSpriteData(num, 9, dot_num);
             core.addDelList(sprnum);
         }
@@ -2261,7 +2258,7 @@ namespace Rentator
                 float num22 = core.getSpriteData(num20, 9);
                 core.setSpriteData(num19, 47, num15);
                 int num23 = (int)core.utility.getXY(new pos2f(dot_vec, dot_num), new pos2f(num21, num22));
-                core.setSpriteData(num19, 48, (float)num23);
+                core.setSpriteData(num19, 48, num23);
                 num17 -= 1f;
             }
             if (add_spr != 4f)
@@ -2277,7 +2274,7 @@ namespace Rentator
                 float num21 = core.getSpriteData(num20, 8);
                 float num22 = core.getSpriteData(num20, 9);
                 int num23 = (int)core.utility.getXY(new pos2f(dot_vec, dot_num), new pos2f(num21, num22));
-                num12 = (float)num23;
+                num12 = num23;
                 add_spr = 0f;
             }
             if (move_flg <= 0f)
@@ -2461,7 +2458,7 @@ namespace Rentator
                         spriteOne.init();
                         core.sprites_template.getSpriteOne((int)num10, ref spriteOne);
                         int num19 = core.addSprite(spriteOne);
-                        core.setSpriteData(num19, 43, (float)i * 30f);
+                        core.setSpriteData(num19, 43, i * 30f);
                         core.setSpriteData(num19, 8, num17);
                         core.setSpriteData(num19, 9, num18);
                         core.setSpriteData(num19, 53, num11);
@@ -2942,7 +2939,7 @@ namespace Rentator
             int num19;
             if (num13 <= 0f)
             {
-                core.setSpriteData(sprnum, 32, (float)4);
+                core.setSpriteData(sprnum, 32, 4);
                 if (num15 != 0f && count % num16 == 0f && count != 0f)
                 {
                     spriteOne2 = new SpriteOne();
@@ -2956,7 +2953,7 @@ namespace Rentator
                     float num22 = core.getSpriteData(num20, 9);
                     core.setSpriteData(num19, 47, num17);
                     int num23 = (int)core.utility.getXY(new pos2f(dot_vec, dot_num), new pos2f(num21, num22));
-                    core.setSpriteData(num19, 48, (float)num23);
+                    core.setSpriteData(num19, 48, num23);
                 }
             }
             if (move_flg <= 0f)
@@ -3421,7 +3418,7 @@ namespace Rentator
                 float num21 = core.getSpriteData(num19, 9);
                 core.setSpriteData(num18, 47, num16);
                 int num22 = (int)core.utility.getXY(new pos2f(dot_vec, dot_num), new pos2f(num20, num21));
-                core.setSpriteData(num18, 48, (float)num22);
+                core.setSpriteData(num18, 48, num22);
             }
             if (move_flg <= 0f)
             {
@@ -3872,7 +3869,7 @@ namespace Rentator
                 float num21 = core.getSpriteData(num19, 9);
                 core.setSpriteData(num18, 47, num16);
                 int num22 = (int)core.utility.getXY(new pos2f(dot_vec, dot_num), new pos2f(num20, num21));
-                core.setSpriteData(num18, 48, (float)num22);
+                core.setSpriteData(num18, 48, num22);
             }
             if (move_flg <= 0f)
             {
@@ -4333,7 +4330,7 @@ namespace Rentator
                         _dot_vec + (core.rand.Next() % 120 - 60));
                     core.setSpriteData(value, 9,
                         _dot_num + (core.rand.Next() % 120 - 50));
-                    core.setSpriteData(value, 47, (float)0);
+                    core.setSpriteData(value, 47, 0);
 
                     spr.init();
                     core.sprites_template.getSpriteOne(18, ref spr);
@@ -4342,7 +4339,7 @@ namespace Rentator
                         _dot_vec + (core.rand.Next() % 120 - 60));
                     core.setSpriteData(value, 9,
                         _dot_num + (core.rand.Next() % 120 - 50));
-                    core.setSpriteData(value, 47, (float)0);
+                    core.setSpriteData(value, 47, 0);
 
                 }
                 spr.init();
@@ -4354,7 +4351,7 @@ namespace Rentator
                         _dot_vec + (core.rand.Next() % 120 - 60));
                     core.setSpriteData(value, 9,
                         _dot_num + (core.rand.Next() % 120 - 50));
-                    core.setSpriteData(value, 47, (float)0);
+                    core.setSpriteData(value, 47, 0);
 
                 }
                 core.addPlaySoundList(10);
@@ -4366,7 +4363,7 @@ namespace Rentator
             }
             else
             {
-                if (count > (float)150 && flg != num10)
+                if (count > 150 && flg != num10)
                 {
                     num10 = flg;
                     core.setSpriteData(sprnum, 55, num10);
@@ -4438,7 +4435,7 @@ namespace Rentator
                     stop_flg -= 1f;
                 }
 
-                if (count > (float)120)
+                if (count > 120)
                 {
                     core.setSpriteData(sprnum, 8, _dot_vec);
                     core.setSpriteData(sprnum, 9, _dot_num);
@@ -4449,7 +4446,7 @@ namespace Rentator
                     SpriteOne spr = new SpriteOne();
                     spr.init();
 
-                    if (flg < dir / (float)2 && count % (float)100 == 0)
+                    if (flg < dir / 2 && count % 100 == 0)
                     {
                         spr.init();
                         core.sprites_template.getSpriteOne(316, ref spr);
@@ -4458,9 +4455,9 @@ namespace Rentator
                         core.setSpriteData(value, 9, _dot_num);
                         core.setSpriteData(value, 47, 4f);
                     }
-                    if (flg >= dir / (float)2)
+                    if (flg >= dir / 2)
                     {
-                        if (count % (float)75 == 0 || count % (float)78 == 0)
+                        if (count % 75 == 0 || count % 78 == 0)
                         {
                             spr.init();
                             core.sprites_template.getSpriteOne(310, ref spr);
@@ -4521,7 +4518,7 @@ namespace Rentator
                         _dot_vec + (core.rand.Next() % 120 - 60));
                     core.setSpriteData(value, 9,
                         _dot_num + (core.rand.Next() % 120 - 50));
-                    core.setSpriteData(value, 47, (float)0);
+                    core.setSpriteData(value, 47, 0);
 
                     spr.init();
                     core.sprites_template.getSpriteOne(18, ref spr);
@@ -4530,7 +4527,7 @@ namespace Rentator
                         _dot_vec + (core.rand.Next() % 120 - 60));
                     core.setSpriteData(value, 9,
                         _dot_num + (core.rand.Next() % 120 - 50));
-                    core.setSpriteData(value, 47, (float)0);
+                    core.setSpriteData(value, 47, 0);
 
                 }
                 spr.init();
@@ -4542,7 +4539,7 @@ namespace Rentator
                         _dot_vec + (core.rand.Next() % 120 - 60));
                     core.setSpriteData(value, 9,
                         _dot_num + (core.rand.Next() % 120 - 50));
-                    core.setSpriteData(value, 47, (float)0);
+                    core.setSpriteData(value, 47, 0);
 
                 }
                 core.addPlaySoundList(10);
@@ -4554,7 +4551,7 @@ namespace Rentator
             }
             else
             {
-                if (count > (float)150 && flg != num11)
+                if (count > 150 && flg != num11)
                 {
                     num11 = flg;
                     core.setSpriteData(sprnum, 55, num11);
@@ -4609,7 +4606,7 @@ namespace Rentator
                 {
                     stop_flg -= 1f;
                 }
-                if (count > (float)120)
+                if (count > 120)
                 {
                     core.setSpriteData(sprnum, 8, _dot_vec);
                     core.setSpriteData(sprnum, 9, _dot_num);
@@ -4793,7 +4790,7 @@ namespace Rentator
             float num16 = core.getSpriteData(num14, 9);
             core.setSpriteData(num13, 47, flg);
             int num17 = (int)core.utility.getXY(new pos2f(dot_vec, dot_num), new pos2f(num15, num16));
-            core.setSpriteData(num13, 48, (float)num17);
+            core.setSpriteData(num13, 48, num17);
             core.setSpriteData(num13, 58, num11);
             core.setSpriteData(num13, 59, num12);
             core.addDelList(sprnum);
@@ -4850,7 +4847,7 @@ namespace Rentator
                 core.setSpriteData(num16, 9, dot_num);
                 core.setSpriteData(num16, 47, flg);
                 num17 = (int)core.utility.getXY(new pos2f(dot_vec, dot_num), new pos2f(num14, num15));
-                core.setSpriteData(num16, 48, (float)((num17 + (i - 1) * 15) * 1));
+                core.setSpriteData(num16, 48, num17 + (i - 1) * 15);
                 core.setSpriteData(num16, 58, num11);
                 core.setSpriteData(num16, 59, num12);
             }
@@ -4880,7 +4877,7 @@ namespace Rentator
                 core.setSpriteData(num13, 8, dot_vec);
                 core.setSpriteData(num13, 9, dot_num);
                 core.setSpriteData(num13, 47, flg);
-                core.setSpriteData(num13, 48, (float)(num12 + (i - 1) * 15));
+                core.setSpriteData(num13, 48, num12 + (i - 1) * 15);
             }
             core.addDelList(sprnum);
         }
@@ -4910,7 +4907,7 @@ namespace Rentator
                 float num16 = core.getSpriteData(num14, 9);
                 core.setSpriteData(num13, 47, flg);
                 int num17 = (int)core.utility.getXY(new pos2f(dot_vec, dot_num), new pos2f(num15, num16)) + (core.rand.Next() % 100 - 50);
-                core.setSpriteData(num13, 48, (float)num17);
+                core.setSpriteData(num13, 48, num17);
                 core.setSpriteData(num13, 58, num11);
                 core.setSpriteData(num13, 59, num12);
             }
@@ -4943,7 +4940,7 @@ namespace Rentator
                 core.setSpriteData(num16, 9, dot_num);
                 core.setSpriteData(num16, 47, flg);
                 num17 = (int)core.utility.getXY(new pos2f(dot_vec, dot_num), new pos2f(num14, num15));
-                core.setSpriteData(num16, 48, (float)((num17 + (i - 2) * 30) * 1));
+                core.setSpriteData(num16, 48, num17 + (i - 2) * 30);
                 core.setSpriteData(num16, 58, num11);
                 core.setSpriteData(num16, 59, num12);
             }
@@ -4976,7 +4973,7 @@ namespace Rentator
                 core.setSpriteData(num16, 9, dot_num);
                 core.setSpriteData(num16, 47, flg);
                 num17 = (int)core.utility.getXY(new pos2f(dot_vec, dot_num), new pos2f(num14, num15));
-                core.setSpriteData(num16, 48, (float)((num17 + (i - 4) * 30) * 1));
+                core.setSpriteData(num16, 48, num17 + (i - 4) * 30);
                 core.setSpriteData(num16, 58, num11);
                 core.setSpriteData(num16, 59, num12);
             }
