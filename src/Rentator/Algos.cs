@@ -204,10 +204,10 @@ namespace Rentator
 
             //配列番号取得
             int playernum = (int)core.getSpriteData(1, 0);
-            //自機狙い番号
-            float num = core.getSpriteData(2, 0);
-            //自機キー入力
-            float keys = core.getSpriteData(2, 6);
+            //Slowフラグ
+            float slow = core.getSpriteData(2, 0);
+            //Slowゲージ
+            float slow_gauge = core.getSpriteData(2, 6);
 
             float add_spr = core.getSpriteData(playernum, 3);
             float spr_num = core.getSpriteData(playernum, 6);
@@ -221,10 +221,10 @@ namespace Rentator
             float kabe_count = core.getSpriteData(playernum, 47);
             float kabe_flg = core.getSpriteData(playernum, 48);
             float kabe_top_flg = core.getSpriteData(playernum, 49);
-            float warp_flg = core.getSpriteData(playernum, 50);
+            float shot_flg = core.getSpriteData(playernum, 50);
             float scroll_x = core.getSpriteData(0, 1);
 
-            if (num == 0f)
+            if (slow == 0f)
             {
                 core.setSpriteData(playernum, 32, 4);
             }
@@ -453,7 +453,7 @@ namespace Rentator
             {
                 float spd = 8;
                 //Slow?
-                if (num == 1)
+                if (slow == 1)
                 {
                     spd = 4;
                 }
@@ -478,7 +478,7 @@ namespace Rentator
             {
                 float spd = 8;
                 //Slow?
-                if (num == 1)
+                if (slow == 1)
                 {
                     spd = 4;
                 }
@@ -592,7 +592,7 @@ namespace Rentator
             if (core.keystates[7] == 1)
             {
                 n2 = core.getSpriteData(2, 0);
-                if (keys > 0f)
+                if (slow_gauge > 0f)
                 {
                     if (n2 == 0f)
                     {
@@ -615,23 +615,23 @@ namespace Rentator
                 {
                     core.setSpriteData(i2, 45, 10);
                 }
-                warp_flg = 0f;
+                shot_flg = 0f;
             }
 
             //Zキー試し
             //Bボタン：ビームシューティング
             if (core.keystates[5] == 1 || core.keystates[5] == 2)
             {
-                warp_flg = 1f;
+                shot_flg = 1f;
                 float n3 = core.getSpriteData(2, 0);
                 float n4 = core.getSpriteData(2, 1);
 
                 if (n4 <= 0f)
                 {
                     int paw_type = (int)core.getSpriteData(2, 3);
-                    float[] _keys = { 0, 10, 6, 3 };
-                    n4 = _keys[paw_type];
-                    if (num == 1)
+                    float[] _shot_wait = { 0, 10, 6, 3 };
+                    n4 = _shot_wait[paw_type];
+                    if (slow == 1)
                     {
                         n4 = n4 / 2;
                     }
@@ -663,7 +663,7 @@ namespace Rentator
             core.setSpriteData(playernum, 47, kabe_count);
             core.setSpriteData(playernum, 48, kabe_flg);
             core.setSpriteData(playernum, 49, kabe_top_flg);
-            core.setSpriteData(playernum, 50, warp_flg);
+            core.setSpriteData(playernum, 50, shot_flg);
 
             SpriteOne tmp2;
             tmp = new SpriteOne();
@@ -717,7 +717,7 @@ namespace Rentator
             }
 
             //Slow!
-            if(num == 1)
+            if(slow == 1)
             {
                 int num3 = core.rand.Next() % 4 - 2;
                 int num4 = core.rand.Next() % 4 - 2;
@@ -754,7 +754,7 @@ namespace Rentator
             }
 
             //Slowゲージ減少
-            if(num == 1)
+            if(slow == 1)
             {
                 float slow_count = core.getSpriteData(2,6);
                 if(slow_count > 0)
@@ -781,12 +781,12 @@ namespace Rentator
 
             float n = core.getSpriteData(sprnum, 53);
 
-            //自機狙い番号
-            float num = core.getSpriteData(2, 0);
-            float keys = core.getSpriteData(2, 4);
-            float type = core.getSpriteData(2, 5);
+            //Slowフラグ
+            float slow = core.getSpriteData(2, 0);
+            float aim = core.getSpriteData(2, 4);
+            float options = core.getSpriteData(2, 5);
 
-            if (n > type)
+            if (n > options)
             {
                 return;
             }
@@ -798,7 +798,7 @@ namespace Rentator
             float n5 = core.getSpriteData(sprnum, 57);
             float n6 = core.getSpriteData(sprnum, 58);
             float n7 = core.getSpriteData(sprnum, 59);
-            if (keys == 0f)
+            if (aim == 0f)
             {
                 if (kabe_flg == 0f)
                 {
@@ -811,7 +811,7 @@ namespace Rentator
                     core.setSpriteData(sprnum, 9, dot_num + n3);
                 }
             }
-            if (keys == 1f)
+            if (aim == 1f)
             {
                 if (kabe_flg == 0f)
                 {
@@ -824,7 +824,7 @@ namespace Rentator
                     core.setSpriteData(sprnum, 9, dot_num + n5);
                 }
             }
-            if (keys == 2f)
+            if (aim == 2f)
             {
                 if (kabe_flg == 0f)
                 {
@@ -850,11 +850,11 @@ namespace Rentator
                 bullet_flg = 0f;
                 SpriteOne spriteOne = new SpriteOne();
                 spriteOne.init();
-                if (num == 0f)
+                if (slow == 0f)
                 {
                     core.sprites_template.getSpriteOne(10, ref spriteOne);
                 }
-                if (num == 1f)
+                if (slow == 1f)
                 {
                     core.sprites_template.getSpriteOne(11, ref spriteOne);
                 }
@@ -873,13 +873,13 @@ namespace Rentator
                     ang = 0f;
                     num13 = 16f;
                 }
-                if (keys == 1f)
+                if (aim == 1f)
                 {
                     ang = 270f;
                     num13 = 0f;
                     num14 = 16f;
                 }
-                if (keys == 2f)
+                if (aim == 2f)
                 {
                     if (kabe_flg == 0f)
                     {
@@ -901,14 +901,14 @@ namespace Rentator
                 core.setSpriteData(num11, 15, num12);
                 core.setSpriteData(sprnum, 45, 3);
             }
-            if (num == 0)
+            if (slow == 0)
             {
                 if (spr_num < 300 || spr_num > 303)
                 {
                     spr_num = 300;
                 }
             }
-            else if (num == 1f && (spr_num < 311f || spr_num > 314f))
+            else if (slow == 1f && (spr_num < 311f || spr_num > 314f))
             {
                 spr_num = 311;
             }
@@ -983,7 +983,7 @@ namespace Rentator
 
             float count = core.getSpriteData(playernum, 3);
             float spr_num = core.getSpriteData(playernum, 6);
-            float kabe_flg = core.getSpriteData(playernum, 7);
+            float dot_x1 = core.getSpriteData(playernum, 7);
             float dot_vec = core.getSpriteData(playernum, 8);
             float dot_num = core.getSpriteData(playernum, 9);
             int num = 42;
@@ -1014,7 +1014,7 @@ namespace Rentator
                 core.setSpriteData(num3, 8, dot_vec);
                 core.setSpriteData(num3, 9, dot_num + 64);
                 core.setSpriteData(num3, 6, 495);
-                core.setSpriteData(num3, 7, kabe_flg);
+                core.setSpriteData(num3, 7, dot_x1);
                 core.setSpriteData(num3, 18, 0.75f);
                 core.setSpriteData(num3, 19, 0.5f);
                 core.setSpriteData(num3, 46, 10);
@@ -1038,7 +1038,7 @@ namespace Rentator
                 core.setSpriteData(num4, 8, dot_vec);
                 core.setSpriteData(num4, 9, dot_num);
                 core.setSpriteData(num4, 6, spr_num);
-                core.setSpriteData(num4, 7, kabe_flg);
+                core.setSpriteData(num4, 7, dot_x1);
                 core.setSpriteData(num4, 47, 0);
                 core.setSpriteData(num4, 18, 1);
                 core.setSpriteData(num4, 19, 1);
@@ -1063,7 +1063,7 @@ namespace Rentator
             core.setSpriteData(2, 0, 0);
             float num2 = core.getSpriteData(num, 3);
             float num3 = core.getSpriteData(num, 6);
-            float kabe_flg = core.getSpriteData(num, 7);
+            float dot_x1 = core.getSpriteData(num, 7);
             float dot_vec = core.getSpriteData(num, 8);
             float dot_num = core.getSpriteData(num, 9);
             int num4 = 42;
@@ -1104,7 +1104,7 @@ namespace Rentator
             core.setSpriteData(num7, 8, dot_vec);
             core.setSpriteData(num7, 9, dot_num);
             core.setSpriteData(num7, 6, num3);
-            core.setSpriteData(num7, 7, kabe_flg);
+            core.setSpriteData(num7, 7, dot_x1);
             core.setSpriteData(num7, 47, 0f);
             core.setSpriteData(num7, 18, 1f);
             core.setSpriteData(num7, 19, 1f);
@@ -1289,9 +1289,9 @@ namespace Rentator
             float spr_num = core.getSpriteData(sprnum, 6);
 
             int playernum = (int)core.getSpriteData(1, 0);
-            float mode = core.getSpriteData(playernum, 50);
+            float shot_flg = core.getSpriteData(playernum, 50);
 
-            if (mode == 0)
+            if (shot_flg == 0)
             {
                 float dot_vec2 = core.getSpriteData(playernum, 8);
                 float dot_num2 = core.getSpriteData(playernum, 9);
@@ -1361,7 +1361,7 @@ namespace Rentator
             float dot_num = core.getSpriteData(sprnum, 9);
             float spr_num = core.getSpriteData(sprnum, 6);
             float spd = core.getSpriteData(sprnum, 45);
-            float sprite_kaiten = core.getSpriteData(sprnum, 47);
+            float damage = core.getSpriteData(sprnum, 47);
             float kaiten = core.getSpriteData(sprnum, 48);
             float kakudo_x = core.utility.getKakudoX((int)kaiten);
             float kakudo_y = core.utility.getKakudoY((int)kaiten);
@@ -1416,7 +1416,7 @@ namespace Rentator
                 float num10 = core.getSpriteData(num9, 47);
                 if (num10 > 0f)
                 {
-                    num10 -= sprite_kaiten;
+                    num10 -= damage;
                     if (num10 < 0f)
                     {
                         num10 = 0f;
@@ -1446,7 +1446,7 @@ namespace Rentator
                 float num13 = core.getSpriteData(num12, 47);
                 if (num13 > 0f)
                 {
-                    num13 -= sprite_kaiten;
+                    num13 -= damage;
                     if (num13 < 0f)
                     {
                         num13 = 0f;
@@ -1478,7 +1478,7 @@ namespace Rentator
             float dot_num = core.getSpriteData(sprnum, 9);
             float num = core.getSpriteData(sprnum, 6);
             float num2 = core.getSpriteData(sprnum, 45);
-            float sprite_kaiten = core.getSpriteData(sprnum, 47);
+            float damage = core.getSpriteData(sprnum, 47);
             core.clearHitList(0);
             if (core.checkHitboxCategory(core, sprnum, 0, 4, 1, 16, 0) > 0)
             {
@@ -1488,7 +1488,7 @@ namespace Rentator
                     float num3 = core.getSpriteData(i, 47);
                     if (num3 > 0f)
                     {
-                        num3 -= sprite_kaiten;
+                        num3 -= damage;
                         if (num3 < 0f)
                         {
                             num3 = 0f;
@@ -1549,12 +1549,12 @@ namespace Rentator
             float spr_num = core.getSpriteData(sprnum, 6);
             float move_flg = core.getSpriteData(sprnum, 44);
             float move_count = core.getSpriteData(sprnum, 45);
-            float kaiten = core.getSpriteData(sprnum, 47);
-            float speed = core.getSpriteData(sprnum, 48);
-            float kakudo_x = core.utility.getKakudoX((int)speed);
-            float kakudo_y = core.utility.getKakudoY((int)speed);
-            dot_vec += kaiten * kakudo_x;
-            dot_num += kaiten * kakudo_y;
+            float speed = core.getSpriteData(sprnum, 47);
+            float kaiten = core.getSpriteData(sprnum, 48);
+            float kakudo_x = core.utility.getKakudoX((int)kaiten);
+            float kakudo_y = core.utility.getKakudoY((int)kaiten);
+            dot_vec += speed * kakudo_x;
+            dot_num += speed * kakudo_y;
             if (move_flg <= 0f)
             {
                 move_flg = move_count;
@@ -1623,12 +1623,12 @@ namespace Rentator
             float spr_num = core.getSpriteData(sprnum, 6);
             float move_flg = core.getSpriteData(sprnum, 44);
             float move_count = core.getSpriteData(sprnum, 45);
-            float sprite_kaiten = core.getSpriteData(sprnum, 47);
+            float speed = core.getSpriteData(sprnum, 47);
             float kaiten = core.getSpriteData(sprnum, 48);
             float kakudo_x = core.utility.getKakudoX((int)kaiten);
             float kakudo_y = core.utility.getKakudoY((int)kaiten);
-            dot_vec += sprite_kaiten * kakudo_x;
-            dot_num += sprite_kaiten * kakudo_y;
+            dot_vec += speed * kakudo_x;
+            dot_num += speed * kakudo_y;
             float scale_x = core.getSpriteData(sprnum, 18);
             float scale_y = core.getSpriteData(sprnum, 19);
             if (move_flg <= 0f)
@@ -1705,12 +1705,12 @@ namespace Rentator
             float move_count = core.getSpriteData(sprnum, 45);
             float scale_x = core.getSpriteData(sprnum, 18);
             float scale_y = core.getSpriteData(sprnum, 19);
-            float sprite_kaiten = core.getSpriteData(sprnum, 47);
+            float speed = core.getSpriteData(sprnum, 47);
             float kaiten = core.getSpriteData(sprnum, 48);
             float kakudo_x = core.utility.getKakudoX((int)kaiten);
             float kakudo_y = core.utility.getKakudoY((int)kaiten);
-            dot_vec += sprite_kaiten * kakudo_x;
-            dot_num += sprite_kaiten * kakudo_y;
+            dot_vec += speed * kakudo_x;
+            dot_num += speed * kakudo_y;
             if (move_flg <= 0f)
             {
                 move_flg = move_count;
@@ -4315,7 +4315,7 @@ namespace Rentator
 
             float _dot_vec = ofst_x + dot_vec;
             float _dot_num = ofst_y + dot_num;
-            float dir = core.getSpriteData(1, 21);
+            float max_hp = core.getSpriteData(1, 21);
             if (flg == 0f)
             {
                 core.addDelList(sprnum);
@@ -4392,7 +4392,7 @@ namespace Rentator
 
                 if (stop_flg == 0f)
                 {
-                    if (flg < dir / 2f)
+                    if (flg < max_hp / 2f)
                     {
                         stop_flg = 2f;
                     }
@@ -4446,7 +4446,7 @@ namespace Rentator
                     SpriteOne spr = new SpriteOne();
                     spr.init();
 
-                    if (flg < dir / 2 && count % 100 == 0)
+                    if (flg < max_hp / 2 && count % 100 == 0)
                     {
                         spr.init();
                         core.sprites_template.getSpriteOne(316, ref spr);
@@ -4455,7 +4455,7 @@ namespace Rentator
                         core.setSpriteData(value, 9, _dot_num);
                         core.setSpriteData(value, 47, 4f);
                     }
-                    if (flg >= dir / 2)
+                    if (flg >= max_hp / 2)
                     {
                         if (count % 75 == 0 || count % 78 == 0)
                         {
