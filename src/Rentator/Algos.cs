@@ -271,7 +271,7 @@ namespace Rentator
             }
 
             //ジャンプ判定
-            if (act == 2)
+            if (act == (float)eAction.STAND)
             {
                 if (act_count > 11f)
                 {
@@ -290,7 +290,7 @@ namespace Rentator
 
                 if (core.checkHitboxCategory(core, playernum, 0, 8, 0, 1, 0) == 0)
                 {
-                    act = 1f;
+                    act = (float)eAction.FALLDOWN;
                     act_count = 0f;
                 }
                 core.setSpriteData(playernum, 9, dot_num);
@@ -301,7 +301,7 @@ namespace Rentator
                 {1,1,2,2,4,4,4,4,8,8,8,8,12}
             ;
 
-            if (act == 1)
+            if (act == (float)eAction.FALLDOWN)
             {
                 spr_num = 27;
                 dot_num = dot_num + _up[(int)act_count];
@@ -325,7 +325,7 @@ namespace Rentator
                         core.clearHitList(0);
                     }
                     while (core.checkHitboxCategory(core, playernum, 0, 8, 0, 0, 0) > 0);
-                    act = 2f;
+                    act = (float)eAction.STAND;
                     act_count = 0f;
                     kabe_top_flg = 0f;
                 }
@@ -334,7 +334,7 @@ namespace Rentator
             //ダッシュジャンプ
             int[] _upd_la = new int[]{32,32,32,32,16,16,16,16,8,8,8,8,4,4,4,4,2,2,1,1,1,1,1,1,1};
             int[] _upd = new int[]{32,32,32,16,16,16,8,8,8,4,4,4,2,2,1,1,1,1,1,1,1};
-            if (act == 3)
+            if (act == (float)eAction.JUMPUP)
             {
                 spr_num = 26;
                 int _upd_len = 0;
@@ -354,7 +354,7 @@ namespace Rentator
 
                 if (act_count >= _upd_len)
                 {
-                    act = 1f;
+                    act = (float)eAction.FALLDOWN;
                     act_count = 0f;
                 }
 
@@ -368,13 +368,13 @@ namespace Rentator
                         core.clearHitList(0);
                     }
                     while (core.checkHitboxCategory(core, playernum, 0, 8, 0, 0, 0) > 0);
-                    act = 1f;
+                    act = (float)eAction.FALLDOWN;
                     act_count = 0f;
                 }
             }
 
             //耐え
-            if (act == 5)
+            if (act == (float)eAction.WALK)
             {
                 if (act_count > 7f)
                 {
@@ -393,14 +393,14 @@ namespace Rentator
                 core.clearHitList(0);
                 if (core.checkHitboxCategory(core, playernum, 0, 8, 0, 1, 0) == 0)
                 {
-                    act = 1f;
+                    act = (float)eAction.FALLDOWN;
                     act_count = 0f;
                 }
                 core.setSpriteData(playernum, 9, dot_num);
             }
 
             //しゃがみ
-            if (act == 6)
+            if (act == (float)eAction.CROUCH)
             {
                 if (act_count > 1f)
                 {
@@ -417,7 +417,7 @@ namespace Rentator
                 core.clearHitList(0);
                 if (core.checkHitboxCategory(core, playernum, 0, 8, 0, 1, 0) == 0)
                 {
-                    act = 1f;
+                    act = (float)eAction.FALLDOWN;
                     act_count = 0f;
                 }
                 core.setSpriteData(playernum, 9, dot_num);
@@ -440,9 +440,9 @@ namespace Rentator
             }
             if (core.keystates[2] == 1 || core.keystates[2] == 2)
             {
-                if (act != 3 && act != 1 && act != 5)
+                if (act != (float)eAction.JUMPUP && act != (float)eAction.FALLDOWN && act != (float)eAction.WALK)
                 {
-                    act = 6f;
+                    act = (float)eAction.CROUCH;
                 }
                 core.setSpriteData(2, 4, 2f);
             }
@@ -463,9 +463,9 @@ namespace Rentator
                 core.setSpriteData(playernum, 7, 1f);
                 core.setSpriteData(playernum, 8, dot_vec);
 
-                if (act != 3 && act != 1)
+                if (act != (float)eAction.JUMPUP && act != (float)eAction.FALLDOWN)
                 {
-                    act = 5f;
+                    act = (float)eAction.WALK;
                 }
                 if(dot_vec - scroll_x < 0)
                 {
@@ -488,9 +488,9 @@ namespace Rentator
                 core.setSpriteData(playernum, 7, 0f);
                 core.setSpriteData(playernum, 8, dot_vec);
 
-                if (act != 3 && act != 1)
+                if (act != (float)eAction.JUMPUP && act != (float)eAction.FALLDOWN)
                 {
-                    act = 5f;
+                    act = (float)eAction.WALK;
                 }
                 if((dot_vec - scroll_x > 800 && core.getSpriteData(0,10) == 20))
                 {
@@ -513,9 +513,9 @@ namespace Rentator
             if(core.getSpriteData(0,10) == 20 && dot_vec - core.getSpriteData(0,1) < 0f)
             {
                 core.setSpriteData(playernum, 8, core.getSpriteData(0,1));
-                if(act == 2)
+                if(act == (float)eAction.STAND)
                 {
-                    act = 5;
+                    act = (float)eAction.WALK;
                 }
                 kabe_flg = 1;
                 core.setSpriteData(playernum, 7, 0);
@@ -523,15 +523,15 @@ namespace Rentator
             }
 
             //何もキー入力していない状態は立ち
-            if (!gamen_end_flg && core.keystates[4] == 0 && core.keystates[3] == 0 && act == 5)
+            if (!gamen_end_flg && core.keystates[4] == 0 && core.keystates[3] == 0 && act == (float)eAction.WALK)
             {
-                act = 2f;
+                act = (float)eAction.STAND;
                 act_count = 0f;
             }
             //しゃがみから立ち
-            if (core.keystates[2] == 0 && act == 6)
+            if (core.keystates[2] == 0 && act == (float)eAction.CROUCH)
             {
-                act = 2f;
+                act = (float)eAction.STAND;
                 act_count = 0f;
             }
 
@@ -540,7 +540,7 @@ namespace Rentator
             if (core.keystates[6] == 1 && kabe_top_flg < 2f)
             {
                 kabe_top_flg += 1f;
-                if (kabe_top_flg == 2 || act == 1)
+                if (kabe_top_flg == 2 || act == (float)eAction.FALLDOWN)
                 {
                     tmp = new SpriteOne();
                     tmp.init();
@@ -566,7 +566,7 @@ namespace Rentator
                     core.setSpriteData(k, 58, 0.2f);
                     core.setSpriteData(k, 59, 0f);
                 }
-                act = 3f;
+                act = (float)eAction.JUMPUP;
                 act_count = 0f;
             }
 
@@ -690,7 +690,7 @@ namespace Rentator
             core.setSpriteData(spr, 59, 0f);
 
             //気合みたいなの
-            if(act == 2 || act == 5)
+            if(act == (float)eAction.STAND || act == (float)eAction.WALK)
             {
                 tmp2 = new SpriteOne();
                 tmp2.init();
