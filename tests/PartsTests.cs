@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    // Jobs 14-18: the parts the game calls directly, run through the first commit's code.
+    // The parts the game calls directly: sprite store, collision, data files, ByteFileControl, Utility and stopwatch.
     public class PartsTests
     {
         static PartsTests()
@@ -54,7 +54,7 @@ namespace Tests
             return Path.Combine(Path.GetTempPath(), "PartsTests_" + Guid.NewGuid().ToString("N") + ".csv");
         }
 
-        // ---- 14. sprite store
+        // ---- sprite store
 
         [Fact]
         public void SpritesKeepTheLinkedOrder()
@@ -131,7 +131,7 @@ namespace Tests
             Assert.Contains("B:-1<-- [18]-->N:17", output);
         }
 
-        // ---- 15. collision
+        // ---- collision
 
         [Fact]
         public void CheckHitboxCategoryFindsTypeFourBoxes()
@@ -208,7 +208,7 @@ namespace Tests
             Assert.False(h.checkCircleVsPoint(new posCf(1, 1, 5), p(5, 5)));
         }
 
-        // ---- 16. data files
+        // ---- data files
 
         [Fact]
         public void LoadersReadShiftJisFiles()
@@ -284,7 +284,7 @@ namespace Tests
             finally { File.Delete(f); }
         }
 
-        // ---- 17. ByteFileControl
+        // ---- ByteFileControl
 
         [Fact]
         public void ByteFileControlRoundTrips()
@@ -317,7 +317,7 @@ namespace Tests
             Assert.Equal(new[] { 7 }, read);
         }
 
-        // ---- 18. Utility and stopwatch
+        // ---- Utility and stopwatch
 
         [Fact]
         public void AngleTableWrapsAnyAngle()
