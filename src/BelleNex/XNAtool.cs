@@ -321,8 +321,7 @@ namespace BelleNex
                 else
                 {
                     // 方向キー（非アナログ）入力情報
-                    int num = 0;
-                    int kpad = jsstates[i][0].GetPointOfView()[num];
+                    int kpad = jsstates[i][0].GetPointOfView()[0];
                     if (kpad == 0) { kbstate_directInput[(int)eKey.U] = 1; }
                     if (kpad == 4500) { kbstate_directInput[(int)eKey.U] = 1; kbstate_directInput[(int)eKey.R] = 1; }
                     if (kpad == 9000) { kbstate_directInput[(int)eKey.R] = 1; }

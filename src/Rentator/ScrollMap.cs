@@ -21,9 +21,8 @@ namespace Rentator
             int localY = 0;
             while (sr.Peek() != -1)
             {
-                string line;
-                line = sr.ReadLine();
-                string[] data_input = line.Split((char)',');
+                string line = sr.ReadLine();
+                string[] data_input = line.Split(',');
 
                 int j;
                 for (j = 0; j < data_input.Length; j++)
