@@ -35,8 +35,8 @@ namespace Rentator
 
         public void run(Core core, int sprnum)
         {
-            int spritenum = (int)core.getSpriteData(sprnum, 42);
-            switch (spritenum)
+            int call_num = (int)core.getSpriteData(sprnum, 42);
+            switch (call_num)
             {
                 case 1:
                     runPlayer(core);
@@ -189,13 +189,13 @@ namespace Rentator
                     runSystemStageWarpToEnding(core, sprnum);
                     break;
             }
-            float num2 = core.getSpriteData(sprnum, 3);
-            num2 += 1f;
-            if (num2 > 1E+08f)
+            float count = core.getSpriteData(sprnum, 3);
+            count += 1f;
+            if (count > 1E+08f)
             {
-                num2 = 0f;
+                count = 0f;
             }
-            core.setSpriteData(sprnum, 3, num2);
+            core.setSpriteData(sprnum, 3, count);
         }
 
         //自機
