@@ -209,7 +209,7 @@ namespace Rentator
             //Slowゲージ
             float slow_gauge = core.getSpriteData(2, 6);
 
-            float add_spr = core.getSpriteData(playernum, 3);
+            float count = core.getSpriteData(playernum, 3);
             float spr_num = core.getSpriteData(playernum, 6);
             float dot_vec = core.getSpriteData(playernum, 8);
             float dot_num = core.getSpriteData(playernum, 9);
@@ -278,7 +278,7 @@ namespace Rentator
                     act_count = 0f;
                 }
                 spr_num = 1 + (int)act_count;
-                if (add_spr % 10 == 0)
+                if (count % 10 == 0)
                 {
                     act_count += 1f;
                 }
@@ -381,7 +381,7 @@ namespace Rentator
                     act_count = 0f;
                 }
                 spr_num = 13 + (int)act_count;
-                if (add_spr % 5 == 0)
+                if (count % 5 == 0)
                 {
                     act_count += 1f;
                 }
