@@ -226,16 +226,19 @@ namespace Tests
             var game = Play.Start();
             var cues = Enumerable.Range(1, 98).Where(n => game.xnatool.getSoundName(n) != "").ToList();
             Assert.Equal(31, cues.Count);
+            // earlier tests' cues may still be active: look only at the ones played here
+            var active = (System.Collections.Generic.List<Cue>)typeof(AudioEngine).GetField("ActiveCues", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(game.xnatool.audio);
+            var before = active.ToList();
             game.xnatool.playSounds(cues);
             game.xnatool.playUpdate();
+            var played = active.Except(before).ToList();
 
             // stopSounds stops the DEATH cue that plays, not another; a number with no cue stops nothing
-            var active = (System.Collections.Generic.List<Cue>)typeof(AudioEngine).GetField("ActiveCues", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(game.xnatool.audio);
-            Cue death = active.Single(c => c.Name == "DEATH");
+            Cue death = played.Single(c => c.Name == "DEATH");
             Assert.True(death.IsPlaying);
             game.xnatool.stopSounds(20, AudioStopOptions.Immediate);
             Assert.True(death.IsStopped);
-            Assert.True(active.Single(c => c.Name == "START").IsPlaying);
+            Assert.True(played.Single(c => c.Name == "START").IsPlaying);
             game.xnatool.stopSounds(6, AudioStopOptions.Immediate);
 
             game.xnatool.stopPlayMusic();
