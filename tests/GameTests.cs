@@ -1,5 +1,7 @@
 using System.Linq;
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Rentator;
 using WindowsGame1;
@@ -258,6 +260,24 @@ namespace Tests
             Play.Down(Keys.F1);
             Play.Frames(game, 1);
             Assert.False(game.hitbox_view);
+        }
+
+        [Fact]
+        public void DrawObject2DDrawsAnObjectAtItsOwnSize()
+        {
+            var game = Play.Start();
+            var device = game.GraphicsDevice;
+            using var target = new RenderTarget2D(device, 300, 300);
+            using var batch = new SpriteBatch(device);
+            device.SetRenderTarget(target);
+            device.Clear(Color.Transparent);
+            batch.Begin();
+            game.xnatool.drawObject2D(batch, game.core, 1, new pos2f(0, 0));  // the player: 64x128, offset 32,64
+            batch.End();
+            device.SetRenderTarget(null);
+            var pixels = new Color[300 * 300];
+            target.GetData(pixels);
+            Assert.Equal(64 * 128, pixels.Count(c => c.A != 0));
         }
     }
 }

@@ -32,6 +32,23 @@ namespace Tests
                 Manager.SetJoystickState(pad, new JoystickState(0, 0, -1));
                 tool.getKeysJoypad(keys);
                 Assert.Equal(new[] { NONE, PULL, PULL, PULL }, new[] { keys[L], keys[U], keys[R], keys[X] });
+
+                // with a second pad, either pad's keys count, and an idle one hides or repeats none of them
+                Guid pad2 = Manager.Attach();
+                try
+                {
+                    tool = new XNAtool(null);
+                    Manager.SetJoystickState(pad, new JoystickState(-1000, 0, -1, 128));
+                    tool.getKeysJoypad(keys);
+                    Assert.Equal(new[] { PUSH, PUSH }, new[] { keys[L], keys[Z] });
+                    Manager.SetJoystickState(pad2, new JoystickState(0, 0, -1, 0, 128));
+                    tool.getKeysJoypad(keys);
+                    Assert.Equal(new[] { HOLD, HOLD, PUSH }, new[] { keys[L], keys[Z], keys[X] });
+                }
+                finally
+                {
+                    Manager.Detach(pad2);
+                }
             }
             finally
             {

@@ -82,7 +82,7 @@ namespace BelleNex
             texture2d_filename = new string[10];
             for(int i = 0; i < 10; i++)
             {
-                texture2d_filename[0] = "none";
+                texture2d_filename[i] = "none";
             }
 
             // 音の初期化処理
@@ -274,10 +274,11 @@ namespace BelleNex
         {
             Queue<string> msqueue = new Queue<string>();
 
-            int[] kbstate_directInput = new int[kylist.Length];
+            int[] kbstate_joypads = new int[kylist.Length];
 
             for (int i = 0; i < jsstates.Count; i++)
             {
+                int[] kbstate_directInput = new int[kylist.Length];
                 msqueue.Enqueue("DirectInput(" + i.ToString() + "){");
                 // 現在のパッドの状態を代入
                 jsstates[i][1] = jsstates[i][0];
@@ -340,26 +341,30 @@ namespace BelleNex
                 if (jsstates[i][0].GetButtons()[3].Equals((byte)128)) { kbstate_directInput[(int)eKey.V] = 1; } else { kbstate_directInput[(int)eKey.V] = 0; }
                 
 
+                //どのパッドのボタンでも押されたことにし、最後のパッドでまとめてコピーする
+                for (int k = 0; k < kylist.Length; k++) { kbstate_joypads[k] |= kbstate_directInput[k]; }
+                if (i < jsstates.Count - 1) continue;
+
                 //ボタンの状態をkeystatesにコピーする
                 for (int k = 0; k < klist.Length; k++)
                 {
-                    if (kbstate_directInput[(int)kylist[k]] == 1 && prevkbstate_directInput[((int)kylist[k])] == 0)
+                    if (kbstate_joypads[(int)kylist[k]] == 1 && prevkbstate_directInput[((int)kylist[k])] == 0)
                     {
                         keystates[(int)kylist[k]] = (int)eKeystate.push;
                     }
-                    else if (kbstate_directInput[((int)kylist[k])] == 1 && prevkbstate_directInput[((int)kylist[k])] == 1)
+                    else if (kbstate_joypads[((int)kylist[k])] == 1 && prevkbstate_directInput[((int)kylist[k])] == 1)
                     {
                         keystates[(int)kylist[k]] = (int)eKeystate.hold;
                     }
-                    else if (kbstate_directInput[((int)kylist[k])] == 0 && prevkbstate_directInput[((int)kylist[k])] == 1)
+                    else if (kbstate_joypads[((int)kylist[k])] == 0 && prevkbstate_directInput[((int)kylist[k])] == 1)
                     {
                         keystates[(int)kylist[k]] = (int)eKeystate.pull;
                     }
-                    else if (kbstate_directInput[((int)kylist[k])] == 0 && prevkbstate_directInput[((int)kylist[k])] == 0)
+                    else if (kbstate_joypads[((int)kylist[k])] == 0 && prevkbstate_directInput[((int)kylist[k])] == 0)
                     {
                         keystates[(int)kylist[k]] = (int)eKeystate.none;
                     }
-                    prevkbstate_directInput[((int)kylist[k])] = kbstate_directInput[((int)kylist[k])];
+                    prevkbstate_directInput[((int)kylist[k])] = kbstate_joypads[((int)kylist[k])];
                 }
             }
 
@@ -589,8 +594,8 @@ namespace BelleNex
             Rectangle b = new Rectangle(
                 (int)pos.getX() + (int)core.getObjectData(objnum, 7),
                 (int)pos.getY() + (int)core.getObjectData(objnum, 8),
-                (int)core.getObjectData(objnum, 5) + (int)core.getObjectData(objnum, 7),
-                (int)core.getObjectData(objnum, 6) + (int)core.getObjectData(objnum, 8));
+                (int)core.getObjectData(objnum, 5),
+                (int)core.getObjectData(objnum, 6));
 
             //テクスチャ番号
             int texturenum = (int)core.getObjectData(objnum, 2);
