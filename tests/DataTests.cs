@@ -59,6 +59,20 @@ namespace Tests
         }
 
         [Fact]
+        public void AnEnemyAnimatesUpThroughItsFramesInOrder()
+        {
+            var game = stage100();
+            int enemy = add(game, 50, 600, 100);
+            var frames = new System.Collections.Generic.List<float> { S(game, enemy, 6) };
+            for (int i = 0; i < 200 && frames.Count < 7; i++)
+            {
+                Play.Frames(game, 1);
+                if (S(game, enemy, 6) != frames[frames.Count - 1]) frames.Add(S(game, enemy, 6));
+            }
+            Assert.Equal(new[] { 136f, 137f, 138f, 139f, 140f, 141f, 142f }, frames);
+        }
+
+        [Fact]
         public void PlayerLandsOnABlockWalksOffAndStopsAtAWall()
         {
             var game = Play.Start();

@@ -68,6 +68,13 @@ namespace Tests
             Play.Up(Keys.Z);
             Assert.NotEmpty(game.core.categorys.getCategory(3).list);  // shots from the option
 
+            Play.Down(Keys.Down);
+            Play.Down(Keys.Z);
+            Play.Frames(game, 12);
+            Play.Up(Keys.Z);
+            Play.Up(Keys.Down);
+            Assert.Contains(225f, game.core.categorys.getCategory(3).list.Select(i => S(game, i, 48)));  // down-left, the mirror of 315
+
             Play.Down(Keys.C);
             Play.Frames(game, 1);
             Play.Up(Keys.C);

@@ -883,7 +883,7 @@ namespace Rentator
                 {
                     if (kabe_flg == 0f)
                     {
-                        ang = 215f;
+                        ang = 225f;
                         num13 = -16f;
                     }
                     else if (kabe_flg == 1f)
@@ -2128,11 +2128,11 @@ namespace Rentator
             }
             else if (count2 == 5)
             {
-                spr_num = 142;
+                spr_num = 141;
             }
             else if (count2 == 6)
             {
-                spr_num = 141;
+                spr_num = 142;
             }
             else if (count2 == 7)
             {
