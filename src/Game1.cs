@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Text;
+using System.Globalization;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using BelleNex;
@@ -132,10 +133,10 @@ namespace WindowsGame1
                 core.setSpriteData(0, i, 0);
             }
             core.setSpriteData(0, 0, stage);
-            core.setSpriteData(0, 3, float.Parse(settings[4]));  // bg speed
-            core.setSpriteData(0, 4, float.Parse(settings[5]));
-            core.setSpriteData(0, 5, float.Parse(settings[6]));
-            core.setSpriteData(0, 9, float.Parse(settings[3]));  // scroll mode
+            core.setSpriteData(0, 3, float.Parse(settings[4], CultureInfo.InvariantCulture));  // bg speed
+            core.setSpriteData(0, 4, float.Parse(settings[5], CultureInfo.InvariantCulture));
+            core.setSpriteData(0, 5, float.Parse(settings[6], CultureInfo.InvariantCulture));
+            core.setSpriteData(0, 9, float.Parse(settings[3], CultureInfo.InvariantCulture));  // scroll mode
             core.setSpriteData(0, 10, 20);                        // play
             core.setSpriteData(1, 21, 0);                         // boss hp
             core.setSpriteData(2, 0, 0);                          // slow

@@ -50,6 +50,14 @@ namespace Tests
             return game.core.categorys.getCategory(category).list.Select(i => (int)S(game, i, 42)).ToArray();
         }
 
+        // runs act with the current culture set to name (say "de-DE", where the decimal separator is a comma)
+        public static void InCulture(string name, Action act)
+        {
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo(name);
+            try { act(); } finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
+        }
+
         public static void Down(Keys k) { keyList().Add(k); }
         public static void Up(Keys k) { keyList().Remove(k); }
     }

@@ -118,6 +118,10 @@ namespace Tests
             Assert.Equal(new[] { 0f, 1f, 2f, 3f }, game.core.categorys.getCategory(2).list.Select(i => S(game, i, 53)));
             Assert.Equal(new[] { 2f, 2f, 2f, 2f }, Enumerable.Range(1, 4).Select(f => S(game, (int)S(game, 1, f), 42)));
             Assert.Equal(new[] { 20, 20, 21, 21, 22, 22 }, Enumerable.Range(10, 6).Select(f => (int)S(game, (int)S(game, 1, f), 42)));
+
+            // stages.csv's decimal speeds read the same where the decimal separator is a comma
+            Play.InCulture("de-DE", () => game.startStage(200));
+            Assert.Equal(new[] { 1f, 0.5f, 1f, 1.5f }, new[] { S(game, 0, 9), S(game, 0, 3), S(game, 0, 4), S(game, 0, 5) });
         }
 
         [Fact]

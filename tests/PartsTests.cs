@@ -280,6 +280,12 @@ namespace Tests
                 Assert.Equal("CATEGORY:13", lines[0]);
                 Assert.Equal(64, lines.Count(l => l.Contains('=')));
                 Assert.Equal(new[] { a + "=0", b + "=1", (b + 1) + "=-1" }, lines.Skip(1 + a).Take(3));
+
+                // where the decimal separator is a comma, what is saved still loads back
+                core.objects.setData(3, 2, 0.5f);
+                one.setFData(8, 1.5f);
+                Play.InCulture("de-DE", () => { core.objects.save(f); back.objects.load(f); store.clear(); store.add(one); store.save(f); back.sprites_template.load(f); });
+                Assert.Equal(new[] { 0.5f, -1f, 1.5f, -1f }, new[] { back.objects.getData(3, 2), back.objects.getData(3, 3), back.sprites_template.getSpriteOne(10).getFData(8), back.sprites_template.getSpriteOne(10).getFData(9) });
             }
             finally { File.Delete(f); }
         }

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Globalization;
 using System.Collections.Generic;
 
 namespace Rentator
@@ -806,7 +807,7 @@ namespace Rentator
 					string line="["+index.ToString()+"]";
             	    for(int loop=0;loop<data[index].fData.Length;loop++)
                 	{
-                    	line += data[index].getFData(loop).ToString();
+                    	line += data[index].getFData(loop).ToString(CultureInfo.InvariantCulture);
                 	    line+=",";
             	    }
                 	writer.WriteLine(line);
@@ -834,7 +835,7 @@ namespace Rentator
 					// 区切られた数値の解析
 					for(int loop=1;loop<values.Length;loop++)
 					{
-						data[index].setFData(loop,float.Parse(values[loop]));
+						data[index].setFData(loop,float.Parse(values[loop], CultureInfo.InvariantCulture));
 					}
 					count++;
 				}
@@ -865,7 +866,7 @@ namespace Rentator
                 string line = "";
                 for (int loop = 0; loop < fData.Length; loop++)
                 {
-                    line += fData[loop].ToString();
+                    line += fData[loop].ToString(CultureInfo.InvariantCulture);
                     line += ",";
                 }
                 writer.WriteLine(line);
@@ -1517,7 +1518,7 @@ namespace Rentator
 					string line="["+index.ToString()+"]";
             	    for(int loop=0;loop<data[index].getSize();loop++)
                 	{
-                    	line += data[index].getFData(loop).ToString();
+                    	line += data[index].getFData(loop).ToString(CultureInfo.InvariantCulture);
                 	    line+=",";
             	    }
                 	writer.WriteLine(line);
@@ -1545,7 +1546,7 @@ namespace Rentator
 					// 区切られた数値の解析
 					for(int loop=1;loop<values.Length;loop++)
 					{
-						data[index].setFData(loop,float.Parse(values[loop]));
+						data[index].setFData(loop,float.Parse(values[loop], CultureInfo.InvariantCulture));
 					}
 					count++;
 				}
